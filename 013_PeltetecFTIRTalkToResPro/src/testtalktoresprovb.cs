@@ -1,0 +1,3 @@
+namespace Peltetec.FTIR.TalkToResPro
+{
+}

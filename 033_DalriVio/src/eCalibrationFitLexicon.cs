@@ -1,0 +1,20 @@
+namespace DalriVio
+{
+	/// <summary>
+	/// Lexicon of terms commonly used in calibration fit descriptions.
+	/// </summary>
+	public enum eCalibrationFitLexicon
+	{		
+		Intensity,
+		
+		Concentration,
+		
+		Uncalibrated,
+		
+		Slope,
+		
+		Offset,
+		
+		Error
+	}
+}
