@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Peltetec.Arithmetic
 {
-	public class Arrays
+	public static class Arrays
 	{
 		/// <summary>
 		/// An empty sequence gives 0/0, which is NaN.
@@ -44,7 +44,7 @@ namespace Peltetec.Arithmetic
 		/// </summary>
 		/// <param name="myCollection">array of numbers</param>
 		/// <returns>smallest number in the list</returns>
-		public static T MinInArray<T>(IEnumerable<T> myCollection) where T : IComparable
+		public static T MinInArray<T>(this IEnumerable<T> myCollection) where T : IComparable
 		{
 			// An empty collection leaves Current undefined, so callers must pass at least one
 			// element.
@@ -65,7 +65,7 @@ namespace Peltetec.Arithmetic
 		/// </summary>
 		/// <param name="myCollection">array of numbers</param>
 		/// <returns>largest number in the list</returns>
-		public static T MaxInArray<T>(IEnumerable<T> myCollection) where T : IComparable
+		public static T MaxInArray<T>(this IEnumerable<T> myCollection) where T : IComparable
 		{
 			// Despite the variable name this keeps the largest element.
 			IEnumerator<T> myEnumerator = myCollection.GetEnumerator();

@@ -1,4 +1,5 @@
 using System;
+using DalriVio.Dodo.Shared;
 
 namespace Peltetec.Arithmetic
 {
@@ -6,7 +7,7 @@ namespace Peltetec.Arithmetic
 	/// Least-squares fit y = sum(c_i x_i) (+ offset) built from accumulated normal equations; at
 	/// most 11 terms including the offset.
 	/// </summary>
-	public class LinearFit
+	public class LinearFit : ILinearFit
 	{
 		private const int MAX_DIM = 11;
 
@@ -40,7 +41,7 @@ namespace Peltetec.Arithmetic
 		/// </summary>
 		/// <param name="dpData">double array giving the x value of data point</param>
 		/// <returns>estimated y value for those dpData given the fit parameters</returns>
-		public double Evaluate(double[] dpData)
+		public double Evaluate(params double[] dpData)
 		{
 			double y = 0.0;
 			double[] vc = mvCoeffs;
@@ -98,22 +99,33 @@ namespace Peltetec.Arithmetic
 		/// </summary>
 		/// <param name="dYValue">dependent variable (presumably measured with error)</param>
 		/// <param name="pdXData">independent variables (presumably measured with no error)</param>
-		public void AddPoint(double dYValue, double[] pdXData)
+		public void AddPoint(double dYValue, params double[] pdXData)
+		{
+			AddPoint(dYValue, pdXData, 1.0);
+		}
+
+		/// <summary>
+		/// Adds a point whose squared residual counts dWeight times in the sum that is minimised
+		/// </summary>
+		/// <param name="dYValue">dependent variable (presumably measured with error)</param>
+		/// <param name="pdXData">independent variables (presumably measured with no error)</param>
+		/// <param name="dWeight">weight of the point, typically 1/variance</param>
+		public void AddPoint(double dYValue, double[] pdXData, double dWeight)
 		{
 			// pdXData must hold at least mulNumVars values.
 			for(ulong i=0 ; i<mulNumVars ; i++)
 			{
 				// Only j >= i is accumulated, since the matrix is symmetric.
-				for(ulong j=i ; j<mulNumVars ; j++) mmPtp[i,j] += pdXData[i]*pdXData[j];
-				if(hasCalculatedOffset) mmPtp[i,mulNumVars] += pdXData[i];
-				mvPty[i] += dYValue* pdXData[i];
+				for(ulong j=i ; j<mulNumVars ; j++) mmPtp[i,j] += dWeight*pdXData[i]*pdXData[j];
+				if(hasCalculatedOffset) mmPtp[i,mulNumVars] += dWeight*pdXData[i];
+				mvPty[i] += dWeight*dYValue* pdXData[i];
 			}
 			if(hasCalculatedOffset)
 			{
-				// The offset term acts as a variable always equal to 1, so its diagonal counts the
-				// points.
-				mmPtp[mulNumVars,mulNumVars] += 1.0;
-				mvPty[mulNumVars] += dYValue;
+				// The offset term acts as a variable always equal to 1, so its diagonal sums the
+				// weights.
+				mmPtp[mulNumVars,mulNumVars] += dWeight;
+				mvPty[mulNumVars] += dWeight*dYValue;
 			}
 			mulNumPoints++;
 		}

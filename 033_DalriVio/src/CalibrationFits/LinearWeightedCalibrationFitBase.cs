@@ -13,7 +13,7 @@ namespace DalriVio.CalibrationFits
         /// </summary>
         protected void FitCurveThroughBlank(Func<double[]> getWeights)
         {
-            var fit = new WeightedLinearFit(1, false);
+            var fit = new Peltetec.Arithmetic.WeightedLinearFit(1, false);
             var weights = getWeights();
             var blankIntensity = GetBlankIntensity();
             for (var i = 0; i < concentrations.Count; i++)
@@ -25,7 +25,7 @@ namespace DalriVio.CalibrationFits
 
         protected void FitCurveWithOffset(Func<double[]> getWeights)
         {
-            var fit = new WeightedLinearFit(1, true);
+            var fit = new Peltetec.Arithmetic.WeightedLinearFit(1, true);
             var weights = getWeights();
             for (var i = 0; i < concentrations.Count; i++)
                 fit.AddPoint(intensities[i], new[] {concentrations[i]}, weights[i]);

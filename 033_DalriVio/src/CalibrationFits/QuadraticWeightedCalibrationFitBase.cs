@@ -8,7 +8,7 @@ namespace DalriVio.CalibrationFits
     {
         protected void FitCurveWithOffset(Func<double[]> getWeights)
         {
-            var fit = new WeightedLinearFit(2, true);
+            var fit = new Peltetec.Arithmetic.WeightedLinearFit(2, true);
             var weights = getWeights();
             for (var i = 0; i < concentrations.Count; i++)
                 fit.AddPoint(intensities[i], new[] {concentrations[i], Math.Pow(concentrations[i], 2)}, weights[i]);
@@ -17,7 +17,7 @@ namespace DalriVio.CalibrationFits
 
         protected void FitCurveThruBlank(Func<double[]> getWeights)
         {
-            var fit = new WeightedLinearFit(2, false);
+            var fit = new Peltetec.Arithmetic.WeightedLinearFit(2, false);
             var weights = getWeights();
             var blankIntensity = GetBlankIntensity();
             for (var i = 0; i < concentrations.Count; i++)

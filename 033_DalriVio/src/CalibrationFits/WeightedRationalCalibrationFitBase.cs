@@ -23,7 +23,7 @@ namespace DalriVio.CalibrationFits
             if (FitHasPoleOrNonPositiveSlope(fit.GetIntercept(), fit.GetCoefficient(0), beta))
                 return;
 
-            fit = new WeightedLinearFit(2, true);
+            fit = new Peltetec.Arithmetic.WeightedLinearFit(2, true);
             Double[] weights = getWeights();
             for (var i = 0; i < concentrations.Count; i++)
                 fit.AddPoint(intensities[i], new[] {concentrations[i], -concentrations[i] *intensities[i]},
@@ -59,7 +59,7 @@ namespace DalriVio.CalibrationFits
                 return;
 
             var weights = getWeights();
-            fit = new WeightedLinearFit(2, false);
+            fit = new Peltetec.Arithmetic.WeightedLinearFit(2, false);
             for (var i = 0; i < concentrations.Count; i++)
             {
                 var weight = weights[i]/(1.0 + beta*concentrations[i]);

@@ -172,20 +172,18 @@ namespace Peltetec.FTIR.Arithmetic
         }
 
         [Test]
-        [ExpectedException(typeof(Exception))]
         public void SingleBeamShapeTest150NotThereFailure()
         {
             double[] myArray = new double[100];
-            double gg = FTIRMath.RatioPointToMaxInSpectrum(myArray, 200, 50, 150);
+            Assert.Throws<Exception>(() => FTIRMath.RatioPointToMaxInSpectrum(myArray, 200, 50, 150));
         }
 
         [Test]
-        [ExpectedException(typeof(Exception))]
         public void SingleBeamShapeTest4000NotThereFailure()
         {
             double[] myArray = new double[10];
-            double eee = FTIRMath.RatioTwoPointsInSpectrum(myArray, 100, 50, 4000, 2000);
-        }       
+            Assert.Throws<Exception>(() => FTIRMath.RatioTwoPointsInSpectrum(myArray, 100, 50, 4000, 2000));
+        }
     }
 
     [TestFixture]
@@ -214,20 +212,18 @@ namespace Peltetec.FTIR.Arithmetic
         }
         
         [Test]
-        [ExpectedException(typeof(Exception))]
         public void DriftLeftWingNotCateredFor()
         {
             double[] myArray = new double[11];
-            FTIRMath.Drift(myArray, 200, 10, 200, 3);
+            Assert.Throws<Exception>(() => FTIRMath.Drift(myArray, 200, 10, 200, 3));
         }
 
         [Test]
-        [ExpectedException(typeof(Exception))]
         public void DriftRightWingNotCateredFor()
         {
             double[] myArray = new double[11];
-            FTIRMath.Drift(myArray, 100, 10, 200, 3);
-        }       
+            Assert.Throws<Exception>(() => FTIRMath.Drift(myArray, 100, 10, 200, 3));
+        }
     }
     
     class CalcswithnoResprotypesTest

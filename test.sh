@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Builds the whole suite and runs every test under Mono; the last line reads "N passed, N failed".
+cd "$(dirname "$0")" || exit 1
+export MONO_IOMAP=all
+# Tests left out of the run: they need a Windows install of the host application or real
+# instruments (README, "Tests left out").
+EXCLUDE="class != Peltetec.FTIR.ApplicationDirectories.ApplicationDirectoriesTest"
+
+rm -rf artifacts/test-assemblies
+dotnet build FTIRSuite.slnx -nologo -v q || exit 1
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner=$(ls "$packages"/nunit.consolerunner/*/tools/nunit3-console.exe | tail -1)
+mapfile -t assemblies < <(cat artifacts/test-assemblies/*.txt)
+mono "$runner" "${assemblies[@]}" --where "$EXCLUDE" --result=artifacts/TestResult.xml --noheader
+status=$?
+python3 - <<'PY' || exit 1
+import xml.etree.ElementTree as ET
+run = ET.parse("artifacts/TestResult.xml").getroot()
+print(f"{run.get('passed')} passed, {run.get('failed')} failed")
+PY
+exit $status
