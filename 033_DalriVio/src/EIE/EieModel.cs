@@ -102,15 +102,17 @@ namespace DalriVio.EIE
 		{
 			var thisInterCurve = GetCurve(interferent);
 
+			// Fit and handle negative doped detections; a rejected one leaves the model unchanged
+			if (!thisInterCurve.AddEnhancementMeasurement(enhancement, interferentConc))
+				return false;
+
 			// Always take the max over the history of the EIE model, to avoid sudden larger jumps in calibration.
 			if (enhancement > biggestEnhancement)
 			{
 				biggestEnhancement = enhancement;
 				biggestInterferent = interferent;
 			}
-
-			// Fit and handle negative doped detections
-			return thisInterCurve.AddEnhancementMeasurement(enhancement, interferentConc);
+			return true;
 		}
 
 		// Convenience method to access the curve for the type of sample observerd and to auto-create one if this model didn't know about it before.
