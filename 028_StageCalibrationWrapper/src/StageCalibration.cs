@@ -241,6 +241,17 @@ namespace StageCalibrationWrapper
         }
 
         /// <summary>
+        /// Writes the int-typed bitmap (one intensity per pixel) as intensity data, one byte a
+        /// pixel, to the file at bitmapFilePath. Returns true when that file exists afterwards.
+        /// </summary>
+        [ComVisible(true)]
+        public bool CreateIntensityDataFromBitmap([MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_I4)] int[] intensitydata, string bitmapFilePath)
+        {
+            WriteToFileStream(intensitydata, bitmapFilePath);
+            return System.IO.File.Exists(bitmapFilePath);
+        }
+
+        /// <summary>
         /// Crops the bitmap at the given bitmap path and saves the cropped bitmap at the given file in the physical path.
         /// </summary>
         public bool CropImageAndSaveToFile(string bitmapFilePath, string createdBitmapPath, int where)
