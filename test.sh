@@ -5,6 +5,7 @@ export MONO_IOMAP=all
 # Tests left out of the run: they need a Windows install of the host application or real
 # instruments (README, "Tests left out").
 EXCLUDE="class != Peltetec.FTIR.ApplicationDirectories.ApplicationDirectoriesTest"
+EXCLUDE="$EXCLUDE and class != TestVerifyUser"
 
 rm -rf artifacts/test-assemblies
 dotnet build FTIRSuite.slnx -nologo -v q || exit 1

@@ -6,12 +6,11 @@ namespace WinIRPro
     using System.Reflection;
 
     /// <summary>
-    /// TypeIdentifier makes this an embedded type that the runtime matches to the server's
-    /// interface by this Guid. The Guid and every DispId must stay exactly as the server defines
-    /// them.
+    /// The server's interface is matched by this Guid. The Guid and every DispId must stay exactly
+    /// as the server defines them.
     /// </summary>
     [Guid("9E416EC0-E76E-11CE-8766-0020AF35299A")]
-    [ComImport, TypeIdentifier,DefaultMember("DefaultValue")]
+    [ComImport,DefaultMember("DefaultValue")]
     public interface IScan : ITransform
     {
         /// <summary>
@@ -79,6 +78,37 @@ namespace WinIRPro
         string ScanFileName { [DispId(0x9d)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(0x9d)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
 
         string DualADC { [DispId(0xa5)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(0xa5)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        // Members the callers (013, 024, 025) use beyond the ones above.
+        object Operations(object which);
+        void SetDefaultMethod();
+        void SetScanRangeFromTruncate();
+        void SetSetting(string key, string value);
+        void SendSingleParameterToInstrument(string key, string value);
+        int GetBackgroundAfter();
+        void SetBackgroundAfter(int value);
+        string SoftwareVersion { get; }
+        object Microscope { get; }
+        string DefaultScanName { get; set; }
+        string DefaultBackgroundName { get; set; }
+        string SampleComment { get; set; }
+        string BackgroundComment { get; set; }
+        string SelectedAperture { get; set; }
+        string RamanEmissionAperture { get; set; }
+        string SampleCompartmentAccessory { get; set; }
+        string SampleCompartmentAccessoryID { get; set; }
+        string DialogIfAccNotMatching { get; set; }
+        int UtilizedRange { get; set; }
+        int TotalNumberOfSpectra { get; set; }
+        int AutoCaptureImage { get; set; }
+        int PolyFlipperIn { get; set; }
+        int TriggeredStart { get; set; }
+        int TriggeredIn { get; set; }
+        int TriggeredOut { get; set; }
+        int MatchAppertureResolutionEnabled { get; set; }
+        double DelayBetweenSpectra { get; set; }
+        double EffectiveLaserWavenumber { get; set; }
+        double TimeBeforeriggerOut { get; set; }
     }
 
     /// <summary>
@@ -86,7 +116,7 @@ namespace WinIRPro
     /// here does not matter but each DispId does. Name is the default member because DispId 0 is
     /// the COM default-value member.
     /// </summary>
-    [TypeIdentifier, ComImport, Guid("48c5a672-ed06-4dc4-ad80-2443e3fa921b"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("Name")]
+    [ComImport, Guid("48c5a672-ed06-4dc4-ad80-2443e3fa921b"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), DefaultMember("Name")]
     public interface IStingrayObj
     {
         string Name { [DispId(0)] get; [DispId(0)] set; }
@@ -130,7 +160,7 @@ namespace WinIRPro
     /// <summary>
     /// The same Guid matching applies as for IScan.
     /// </summary>
-    [TypeIdentifier, Guid("EA8A9EAD-89ED-4042-89B9-6B6BF9F4823C"), ComImport, DefaultMember("DefaultValue")]
+    [Guid("EA8A9EAD-89ED-4042-89B9-6B6BF9F4823C"), ComImport, DefaultMember("DefaultValue")]
     public interface IStingrayRapidScan : IScan, ITransform
     {
         /// <summary>
@@ -144,5 +174,8 @@ namespace WinIRPro
         /// is read-only from this side.
         /// </summary>
         object StingrayObject { [DispId(0x2b)] [return: MarshalAs(UnmanagedType.Struct)] get; }
+
+        string StingrayFileName { get; set; }
+        new IMicroscopeParms Microscope { get; }
     }
 }

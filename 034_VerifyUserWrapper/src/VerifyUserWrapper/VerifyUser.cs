@@ -9,11 +9,16 @@ using WinIRPro;
 
 namespace VerifyUserWrapper
 {
+    public interface IVerifyUser
+    {
+        string GetDefaultMethodName();
+    }
+
     /// <summary>
     /// Wraps the licensing COM component; the component and the current serial number are static,
     /// so every instance shares them.
     /// </summary>
-    public class VerifyUser
+    public class VerifyUser : IVerifyUser
     {
         public VerifyUser()
         {
@@ -106,7 +111,7 @@ namespace VerifyUserWrapper
                 if (Is60) return FTIRConsts.InstrumentType_FTS60;
                 if (IsFTS175) return FTIRConsts.InstrumentType_FTS175;
                 if (IsFTS375) return FTIRConsts.InstrumentType_FTS375;
-                if (IsFTS175) return FTIRConsts.InstrumentType_FTS175;
+                if (IsFTS575) return FTIRConsts.InstrumentType_FTS575;
                 if (IsFTS800) return FTIRConsts.InstrumentType_Sci800;
                 if (IsFTS1000) return FTIRConsts.InstrumentType_Sci1000;
                 if (IsFTS2000) return FTIRConsts.InstrumentType_Sci2000;
