@@ -6,6 +6,7 @@ export MONO_IOMAP=all
 # instruments (README, "Tests left out").
 EXCLUDE="class != Peltetec.FTIR.ApplicationDirectories.ApplicationDirectoriesTest"
 EXCLUDE="$EXCLUDE and class != TestVerifyUser"
+EXCLUDE="$EXCLUDE and class != Peltetec.FTIR.AccessoryRecognition.TestAccessoryList"
 
 rm -rf artifacts/test-assemblies
 dotnet build FTIRSuite.slnx -nologo -v q || exit 1

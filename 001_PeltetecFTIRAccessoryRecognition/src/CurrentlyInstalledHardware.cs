@@ -319,10 +319,10 @@ namespace Peltetec.FTIR.AccessoryRecognition
 
 				if (component != null)
 				{
-					// Only ATR or undefined-type accessories count here; a detector in the same
+					// Only sample compartment (ATR) or unidentified accessories count here; a detector in the same
 					// slot yields "" and is reported through SampleCompartmentDetector instead.
-					if (component.ComponentType == AccessoryType.Accessory_ATRAccessory ||
-						component.ComponentType == AccessoryType.Undefined)
+					if (component.ComponentType == AccessoryType.SampleCompartmentAccessory ||
+						component.ComponentType == AccessoryType.Unidentified)
 					{
 						return component.EnglishName;
 					}
@@ -339,8 +339,8 @@ namespace Peltetec.FTIR.AccessoryRecognition
 
 				if (component != null)
 				{
-					if (component.ComponentType == AccessoryType.Accessory_ATRAccessory ||
-						component.ComponentType == AccessoryType.Undefined)
+					if (component.ComponentType == AccessoryType.SampleCompartmentAccessory ||
+						component.ComponentType == AccessoryType.Unidentified)
 					{
 						return component.UniqueId;
 					}
@@ -357,7 +357,7 @@ namespace Peltetec.FTIR.AccessoryRecognition
 			{
 				AccessoryType type = GetTypeIn(WireLocation.HIS_WIRE_SAMP_COMP);
 
-				if (type == AccessoryType.Accessory_Detector)
+				if (type == AccessoryType.Detector)
 				{
 					return GetNameForHardwareComponentIn(WireLocation.HIS_WIRE_SAMP_COMP);
 				}
@@ -489,7 +489,7 @@ namespace Peltetec.FTIR.AccessoryRecognition
 			{
 				return component.ComponentType;
 			}
-			return AccessoryType.Undefined;
+			return AccessoryType.Unidentified;
 		}
 
 		public Accessory GetInstalledAccessoryOfType(AccessoryType type)
@@ -615,9 +615,9 @@ namespace Peltetec.FTIR.AccessoryRecognition
 					break;
 			}
 			// For example, an unknown aperture with ID 5678 gets a name built from
-			// resources.Unidentified, the aperture text, resources.IdEquals and 5678; the tests
-			// expect it to contain "Unidentified Aperture".
-			return resources.Unidentified + " " + type + resources.IdEquals + " " + item.UniqueId;
+			// resources.Unidentified, the aperture text and resources.IdEquals filled with 5678,
+			// "Unidentified Aperture (5678)"; the tests expect it to contain "Unidentified Aperture".
+			return resources.Unidentified + " " + type + " " + String.Format(resources.IdEquals, item.UniqueId);
 		}
 	}
 }

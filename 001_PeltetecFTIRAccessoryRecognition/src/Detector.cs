@@ -69,13 +69,13 @@ namespace Peltetec.FTIR.AccessoryRecognition
 
 				String registryKey = @"Software\Elviro\Spectrometer\Current Configuration\SOURCES";
 				RegistryKey k = Registry.LocalMachine.CreateSubKey(registryKey);
-				// A slot holding another type is logged but still written; an Undefined type is
+				// A slot holding another type is logged but still written; an Unidentified type is
 				// written without logging.
-				if (type == AccessoryType.Accessory_IRSource)
+				if (type == AccessoryType.Source)
 				{
 					logger.Trace("Source " + name + " found in " + position);
 				}
-				else if (type != AccessoryType.Undefined)
+				else if (type != AccessoryType.Unidentified)
 				{ 
 					logger.Error(type + " found in " + location + ". Name = " + name);
 				}
@@ -103,11 +103,11 @@ namespace Peltetec.FTIR.AccessoryRecognition
 				String registryKey = @"Software\Elviro\Spectrometer\Current Configuration\DETECTORS";
 				RegistryKey k = Registry.LocalMachine.CreateSubKey(registryKey);
 
-				if (type == AccessoryType.Accessory_Detector)
+				if (type == AccessoryType.Detector)
 				{
 					logger.Trace("Detector " + name + " found in " + position);
 				}
-				else if (type != AccessoryType.Undefined)
+				else if (type != AccessoryType.Unidentified)
 				{ 
 					logger.Error(type + " found in " + location + ". Name = " + name);
 				}

@@ -17,22 +17,22 @@ namespace Peltetec.FTIR.AccessoryRecognition
 			Accessory comp = new Accessory();
 			comp.EnglishName = "Sample Accessory 1";
 			comp.UniqueId = 1234;
-			comp.ComponentType = AccessoryType.Accessory_ATRAccessory;
+			comp.ComponentType = AccessoryType.SampleCompartmentAccessory;
 			aList.Add(comp);
 			comp = new Accessory();
 			comp.EnglishName = "Sample Accessory 2";
 			comp.UniqueId = 2345;
-			comp.ComponentType = AccessoryType.Accessory_ATRAccessory;
+			comp.ComponentType = AccessoryType.SampleCompartmentAccessory;
 			aList.Add(comp);
 			comp = new Accessory();
 			comp.EnglishName = "Detector 1";
 			comp.UniqueId = 3456;
-			comp.ComponentType = AccessoryType.Accessory_Detector;
+			comp.ComponentType = AccessoryType.Detector;
 			aList.Add(comp);
 			comp = new Accessory();
 			comp.EnglishName = "Detector 2";
 			comp.UniqueId = 4567;
-			comp.ComponentType = AccessoryType.Accessory_Detector;
+			comp.ComponentType = AccessoryType.Detector;
 			aList.Add(comp);
 
 			SetupWithSampleCompartmentAccessoryInSampleCompartment();

@@ -15,7 +15,9 @@ namespace Peltetec.FTIR.AccessoryRecognition
         Flipper,
         SampleCompartmentAccessory,//For accessories in the sample compartment
         Source,
-        Unidentified
+        Unidentified,
+        Accessory_AdvancedAccessory,//Carries the InvertedIgram flag
+        Type_BenchResolution//Carries the bench's Resolution
     }
 
 }

@@ -237,7 +237,7 @@ namespace Peltetec.FTIR.VortexDiagnostics
 
         public bool AnalogSupplyPlusOK
         {
-            get { return (mInstStatus.Neg_15Volts_OK != 0); }
+            get { return (mInstStatus.Pos_15Volts_OK != 0); }
         }
 
         public bool AnalogSupplyMinusOK
