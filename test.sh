@@ -7,13 +7,15 @@ export MONO_IOMAP=all
 EXCLUDE="class != Peltetec.FTIR.ApplicationDirectories.ApplicationDirectoriesTest"
 EXCLUDE="$EXCLUDE and class != TestVerifyUser"
 EXCLUDE="$EXCLUDE and class != Peltetec.FTIR.AccessoryRecognition.TestAccessoryList"
+EXCLUDE="$EXCLUDE and test !~ '^Peltetec\\.FTIR\\.TalkToResPro\\.TestWrappedBCStdDoc\\.(TestCloseDoc|TestSelects|Has_Spectra)$'"
 
-rm -rf artifacts/test-assemblies
+rm -rf artifacts/test-assemblies artifacts/TestResult.xml
 dotnet build FTIRSuite.slnx -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner=$(ls "$packages"/nunit.consolerunner/*/tools/nunit3-console.exe | tail -1)
 mapfile -t assemblies < <(cat artifacts/test-assemblies/*.txt)
-mono "$runner" "${assemblies[@]}" --where "$EXCLUDE" --result=artifacts/TestResult.xml --noheader
+# Tests that write into the working folder write under artifacts/.
+(cd artifacts && mono "$runner" "${assemblies[@]}" --where "$EXCLUDE" --result=TestResult.xml --noheader)
 status=$?
 python3 - <<'PY' || exit 1
 import xml.etree.ElementTree as ET

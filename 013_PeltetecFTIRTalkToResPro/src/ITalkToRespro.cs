@@ -1,4 +1,4 @@
-using FTIRConsts;
+using static Peltetec.FTIR.TalkToResPro.FTIRConsts;
 using Peltetec.FTIR.AccessoryRecognition;
 using WinIRPro;
 

@@ -1006,7 +1006,7 @@ namespace Peltetec.FTIR.TalkToResPro
         /// </summary>
         public override void CreateMosaicObject()
         {
-            _mosaic = _stingray.MosaicObject == null ? _stingray.CreateNewMosaicObject() : _stingray.MosaicObject;
+            _mosaic = _stingray.MosaicObject == null ? (IMosaicObject)_stingray.CreateNewMosaicObject() : (IMosaicObject)_stingray.MosaicObject;
         }
 
         /// <summary>
@@ -1014,7 +1014,7 @@ namespace Peltetec.FTIR.TalkToResPro
         /// </summary>
         public override void GetMosaicObject()
         {
-            _mosaic = _stingray.MosaicObject;
+            _mosaic = (IMosaicObject)_stingray.MosaicObject;
         }
 
         /// <summary>
@@ -1202,7 +1202,7 @@ namespace Peltetec.FTIR.TalkToResPro
     [TestFixture]
     public class CommonSettingsResproServiceTest
     {
-        private readonly string _testfile = DataDirectories.GetResolutionSampleDataPath() + @"\poly.bsp" + " ";
+        private readonly string _testfile = DataDirectories.GetResolutionSampleDataPath() + @"\poly.bsp";
         private ScanResproService _resPro;
 
         [SetUp]

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Peltetec.FTIR.AccessoryRecognition;
 using Peltetec.FTIR.Common;
-using Peltetec.FTIR.Common.ResproCommunication;
-using Peltetec.FTIR.Common.Service;
-using Peltetec.FTIR.FtirInterfaces;
 using Peltetec.FTIR.Properties;
 using Peltetec.FTIR.ResproInterfaces;
-using WinIRPro.StdDocAccess;
 using VerifyUserWrapper;
 using NLog;
 

@@ -44,17 +44,17 @@ namespace Peltetec.FTIR.TalkToResPro
             if (mwbcstdoc!=null) mwbcstdoc.CloseDoc(false, null);
         }
         
-        [Test,ExpectedException(typeof (System.IO.FileNotFoundException))]
+        [Test]
         public void TestLoadCLMFile()
         {
-            mwbcstdoc.LoadCLMFile(@"c:\Junk.clm", "");
+            Assert.Throws<System.IO.FileNotFoundException>(() => mwbcstdoc.LoadCLMFile(@"c:\Junk.clm", ""));
         }
-        [Test,ExpectedException(typeof(System.IO.FileNotFoundException)) ]
+        [Test]
         public void TestLoadBSPFile()
         {
-            mwbcstdoc.LoadBspFile(@"c:\Junk.bsp");
+            Assert.Throws<System.IO.FileNotFoundException>(() => mwbcstdoc.LoadBspFile(@"c:\Junk.bsp"));
         }
-        [Ignore]
+        [Ignore("Needs testfiles\\shorttermstabilitytestexcsci.clm, which the tree does not hold")]
         [Test]
         public void TestScanBackgroundandSpecta()
         {

@@ -37,13 +37,15 @@ namespace WinIRPro
     /// <summary>
     /// A scan and its operations (Method, Compute, Ratio; 0 is the collection itself) share one
     /// settings table: the typed properties, SetSetting and the method file all read and write it.
+    /// A method file may name another chain in its setting Scan.Operations (e.g.
+    /// "Method,Compute,Ratio,Truncate").
     /// </summary>
     public class ScanClass : Scan, IStingrayRapidScan
     {
         private const string MethodHeader = "WinIRPro method";
         private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
         private readonly SettingsTable _settings;
-        private readonly List<TransformBase> _operations;
+        private List<TransformBase> _operations;
         private readonly MicroscopeParms _microscope;
         private readonly StingrayObj _stingray;
 
@@ -52,7 +54,6 @@ namespace WinIRPro
         internal ScanClass(bool stingray)
         {
             _settings = new SettingsTable(_values, "Scan");
-            _operations = new[] { "Method", "Compute", "Ratio" }.Select(t => TransformBase.Create(t, _values)).ToList();
             _microscope = new MicroscopeParms(_values);
             _stingray = stingray ? new StingrayObj(_values) : null;
             SetDefaultMethod();
@@ -71,6 +72,13 @@ namespace WinIRPro
                 _stingray.IsMosaic = "No";
                 _stingray.MosaicTilesX = _stingray.MosaicTilesY = _stingray.PixelAggregationSize = "1";
             }
+            BuildOperations();
+        }
+
+        private void BuildOperations()
+        {
+            var chain = _settings.Get("Operations");
+            _operations = (chain.Length > 0 ? chain : "Method,Compute,Ratio").Split(',').Select(t => TransformBase.Create(t.Trim(), _values)).ToList();
         }
 
         public void SetSetting(string key, string value) { _settings.Set(key, value); }
@@ -95,12 +103,13 @@ namespace WinIRPro
         }
 
         /// <summary>
-        /// Takes the scan range from the first Truncate operation, if any.
+        /// Takes the scan range from the first Truncate operation, if any, and uses it.
         /// </summary>
         public void SetScanRangeFromTruncate()
         {
             var truncate = _operations.OfType<TruncateTransform>().FirstOrDefault();
             if (truncate == null) return;
+            UtilizedRange = 1;
             RangeStart = truncate.Low;
             RangeEnd = truncate.High;
         }
@@ -126,6 +135,7 @@ namespace WinIRPro
                 if (parts[0] == "Comment") pComment = Unescape(parts[1]);
                 else _values[parts[0]] = Unescape(parts[1]);
             }
+            BuildOperations();
         }
 
         private static string Escape(string text)
