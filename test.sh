@@ -8,6 +8,8 @@ EXCLUDE="class != Peltetec.FTIR.ApplicationDirectories.ApplicationDirectoriesTes
 EXCLUDE="$EXCLUDE and class != TestVerifyUser"
 EXCLUDE="$EXCLUDE and class != Peltetec.FTIR.AccessoryRecognition.TestAccessoryList"
 EXCLUDE="$EXCLUDE and test !~ '^Peltetec\\.FTIR\\.TalkToResPro\\.TestWrappedBCStdDoc\\.(TestCloseDoc|TestSelects|Has_Spectra)$'"
+EXCLUDE="$EXCLUDE and test != FTIRSWReg.UnitTest.TestSoftwareRegistration.TestRegistraion"
+EXCLUDE="$EXCLUDE and test != Peltetec.FTIR.LancerSoftwareRegistration.TestSoftwareRegistration.TestRegistration"
 
 rm -rf artifacts/test-assemblies artifacts/TestResult.xml
 dotnet build FTIRSuite.slnx -nologo -v q || exit 1

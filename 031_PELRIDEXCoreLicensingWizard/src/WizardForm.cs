@@ -16,6 +16,7 @@ namespace PELRIDEX.Core.Licensing.Wizard
     using PELRIDEX.Core.Licensing.Wizard.Interfaces;
     using PELRIDEX.Core.Licensing.Interfaces;
     using PELRIDEX.Core.Licensing.Wizard.Properties;
+    using PELRIDEX.Core.Licensing.Shared;
     using Xceed.Grid;
     using System.Runtime.InteropServices;
     using GridComboBox = Xceed.Grid.Editors.GridComboBox;
@@ -2796,6 +2797,7 @@ namespace PELRIDEX.Core.Licensing.Wizard
 			// The product directory name is set here because mRegistration is only available after the form has been initialised
 			RegistrationConstants.PRODUCT_DIR_NAME = mRegistration.ProductName + " " + mRegistration.VersionNumber;
             string productDirectory = licenseDirectory + @"\\" + RegistrationConstants.PRODUCT_DIR_NAME;
+            RegistrationConstants.PRODUCT_DIR_PATH = productDirectory;
 			if (!Directory.Exists(productDirectory))
 			{
                 Directory.CreateDirectory(productDirectory);

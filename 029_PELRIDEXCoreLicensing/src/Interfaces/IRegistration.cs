@@ -54,6 +54,10 @@ namespace PELRIDEX.Core.Licensing.Interfaces
         /// stores or compares those numbers would read a different registration kind.
         /// </summary>
         Upgrade,
-        UpdateDetails
+        UpdateDetails,
+        DirtyApp,
+        WebInstructionsReg,
+        QuickUpgrade,
+        SilentInstall
     }
 }
