@@ -483,14 +483,14 @@ namespace Peltetec.FTIR.FTIRPresentation
        // the calculator's previous value in place.
        if (mConfigureView.IRSourceSelectedIndex >= 0)
        {
-          mresproservice.usableScanRangeCalculator[ScanRangeCalculatorComponent.IrSource] =
+          mresproservice.usableScanRangeCalculator[ScanRangeCalculatorComponent.Source] =
              mSources[mConfigureView.IRSourceSelectedIndex].name;
        }
 
 
        if (mConfigureView.BeamSplitterSelectedIndex >= 0)
        {
-          mresproservice.usableScanRangeCalculator[ScanRangeCalculatorComponent.Beamsplitter] =
+          mresproservice.usableScanRangeCalculator[ScanRangeCalculatorComponent.BeamSplitter] =
              mBeamSplitterNames[mConfigureView.BeamSplitterSelectedIndex];
        }
 

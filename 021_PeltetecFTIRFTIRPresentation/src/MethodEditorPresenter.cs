@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using Common;
 using NLog;
-using Peltetec.FTIR.Common.VerifyUserWrapper;
+using VerifyUserWrapper;
 using Peltetec.FTIR.CommonInfrastructure;
 using Peltetec.FTIR.FTIRPresentation.Properties;
 using Peltetec.FTIR.ImagingApplicationStartup;
