@@ -6,7 +6,6 @@ export MONO_IOMAP=all
 # instruments (README, "Tests left out").
 EXCLUDE="class != Peltetec.FTIR.ApplicationDirectories.ApplicationDirectoriesTest"
 EXCLUDE="$EXCLUDE and class != TestVerifyUser"
-EXCLUDE="$EXCLUDE and class != Peltetec.FTIR.AccessoryRecognition.TestAccessoryList"
 EXCLUDE="$EXCLUDE and test !~ '^Peltetec\\.FTIR\\.TalkToResPro\\.TestWrappedBCStdDoc\\.(TestCloseDoc|TestSelects|Has_Spectra)$'"
 EXCLUDE="$EXCLUDE and test != FTIRSWReg.UnitTest.TestSoftwareRegistration.TestRegistraion"
 EXCLUDE="$EXCLUDE and test != Peltetec.FTIR.LancerSoftwareRegistration.TestSoftwareRegistration.TestRegistration"
@@ -16,7 +15,9 @@ dotnet build FTIRSuite.slnx -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner=$(ls "$packages"/nunit.consolerunner/*/tools/nunit3-console.exe | tail -1)
 mapfile -t assemblies < <(cat artifacts/test-assemblies/*.txt)
-# Tests that write into the working folder write under artifacts/.
+# Tests that write into the working folder write under artifacts/. Mono reads a drive letter as a
+# folder of the working folder, so "c:\" is made there.
+mkdir -p "artifacts/c:"
 (cd artifacts && mono "$runner" "${assemblies[@]}" --where "$EXCLUDE" --result=TestResult.xml --noheader)
 status=$?
 python3 - <<'PY' || exit 1

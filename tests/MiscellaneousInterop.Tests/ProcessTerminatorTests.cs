@@ -12,10 +12,12 @@ namespace MiscellaneousInterop.Tests
         [Test]
         public void FindsARunningProcessAndShutsItDown()
         {
-            // A copy of sleep under a name no other process has.
+            // A shell under a name no other process has. It ignores the close request (SIGTERM
+            // under Mono), as a program showing a modal dialog would, so it has to be killed.
             string program = Path.Combine(Path.GetTempPath(), "ftirtestsleep");
-            File.Copy("/bin/sleep", program, true);
-            Process process = Process.Start(program, "60");
+            File.Copy("/bin/bash", program, true);
+            Process process = Process.Start(program, "-c \"trap '' TERM; sleep 60 & wait\"");
+            Thread.Sleep(200);
             IProcessTerminator terminator = new ProcessTerminator();
 
             Assert.IsTrue(terminator.IsProcessRunning("ftirtestsleep"));
