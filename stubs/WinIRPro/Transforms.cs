@@ -205,11 +205,11 @@ namespace WinIRPro
     }
 
     /// <summary>
-    /// Keeps the points whose wavenumber lies between the two edges (in either order).
+    /// A transform over a band given by two edges (in either order).
     /// </summary>
-    internal class TruncateTransform : TransformBase, ITruncate
+    internal abstract class BandTransform : TransformBase
     {
-        public TruncateTransform(IDictionary<string, string> values) : base(values, "Truncate") { }
+        protected BandTransform(IDictionary<string, string> values, string typeName) : base(values, typeName) { }
 
         public void Edges(double edge1, double edge2)
         {
@@ -219,6 +219,14 @@ namespace WinIRPro
 
         internal double Low { get { return GetDouble("Low"); } }
         internal double High { get { return GetDouble("High"); } }
+    }
+
+    /// <summary>
+    /// Keeps the points whose wavenumber lies between the two edges.
+    /// </summary>
+    internal class TruncateTransform : BandTransform, ITruncate
+    {
+        public TruncateTransform(IDictionary<string, string> values) : base(values, "Truncate") { }
 
         internal override void Apply(YData data, BCStdDoc doc)
         {
@@ -229,15 +237,9 @@ namespace WinIRPro
         }
     }
 
-    internal class ZapTransform : TransformBase, IZap
+    internal class ZapTransform : BandTransform, IZap
     {
         public ZapTransform(IDictionary<string, string> values) : base(values, "Zap") { }
-
-        public void Edges(double edge1, double edge2)
-        {
-            Set("Low", Math.Min(edge1, edge2));
-            Set("High", Math.Max(edge1, edge2));
-        }
     }
 
     /// <summary>
