@@ -630,8 +630,8 @@ namespace OBE6_CmdResponse
 		{
 			get
 			{
-				// Example: device 1 reads its present flag at byte 124.
-				return ExtractDataFromPayloadBoolean((int)(4 + (SetCurrentDevice * DeviceBlockSize)));
+				// Example: device 1 reads its present flag at byte 128.
+				return ExtractDataFromPayloadBoolean((int)(8 + (SetCurrentDevice * DeviceBlockSize)));
 			}
 		}
 

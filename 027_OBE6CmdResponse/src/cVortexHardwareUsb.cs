@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;				// for file IO
 using System.Runtime.InteropServices;	// for device interface
+using VORTEXHARDWARELib = Interop.VORTEXHARDWARELib;
 
 namespace OBE6_CmdResponse
 {
@@ -60,6 +61,13 @@ namespace OBE6_CmdResponse
     public enum ErrorLabels
     {
 		SUCCESS						= 0x0000,
+
+		///<USB_DLL_ERROR_DEFINES>		Range = 4000 - 4999
+
+		USB_IN_PARAMETERS_DID_NOT_EXIST						= 4000,
+		USB_INVALID_DLL_SERVO_CLONE							= 4001,
+		USB_SERVO_APP_NOT_RUNNING_ON_CLONE					= 4002,
+		USB_GET_TIME_METERS_FAILED							= 4003,
 
 		///<PARAMETER_OUT_OF_RANGE_ERROR_DEFINES>		Range = 5000 - 5999
 

@@ -27,7 +27,7 @@ namespace Interop.VORTEXHARDWARELib
         void GetFilterList(string speed, string udr, SCANNING_MODE mode, ref uint arraySize, ref uint defaultIndex, Filter[] filters);
     }
 
-    public class HardwareConfigClass : IHardwareConfig
+    public partial class HardwareConfigClass : IHardwareConfig
     {
         public const string SettingsVariable = "VORTEX_HARDWARE_SETTINGS";
 
@@ -94,6 +94,7 @@ namespace Interop.VORTEXHARDWARELib
 
         public void VortexHardwareCmd(VORTEXHARDWARECMDS command)
         {
+            if (command == VORTEXHARDWARECMDS.VORTEXHARDWARE_CMD_SoftwareUpgrade) UpgradeFirmware();
         }
 
         /// <summary>

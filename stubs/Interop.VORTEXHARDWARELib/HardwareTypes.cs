@@ -93,7 +93,8 @@ namespace Interop.VORTEXHARDWARELib
     public enum VORTEXHARDWARECMDS
     {
         WCMD_ENABLE_DYNAMIC_BS_SIG_INVERT,
-        WCMD_DISABLE_DYNAMIC_BS_SIG_INVERT
+        WCMD_DISABLE_DYNAMIC_BS_SIG_INVERT,
+        VORTEXHARDWARE_CMD_SoftwareUpgrade
     }
 
     public enum SCANNING_MODE

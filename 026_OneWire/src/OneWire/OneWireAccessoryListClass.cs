@@ -171,8 +171,9 @@ namespace OneWire
                 xmlSettings.IgnoreComments = true;
                 AccessoryList = XmlReader.Create(Filename, xmlSettings);
 
-                // Each Accessory element is expected to hold EnglishName, UniqueId and
-                // ComponentType in that order, because ReadToFollowing only moves forward.
+                // Each Accessory element is expected to hold UniqueId, ComponentType and
+                // EnglishName in that order, the order the accessory catalogue writes them,
+                // because ReadToFollowing only moves forward.
                 while (AccessoryList.Read())
                 {
                     // keep going until we get to a node containing 'Accessory'
@@ -185,20 +186,20 @@ namespace OneWire
                             // If a child element is missing, ReadToFollowing passes into the
                             // elements that come later, possibly into the next Accessory, and the
                             // fields that follow read from there.
-                            AccessoryList.ReadToFollowing("EnglishName");
-                            ALlocItem.EnglishName = AccessoryList.ReadString();
-                            Console.Write("English Name = " + ALlocItem.EnglishName);
-                            // Set once any Accessory is read, even when its Component Type is not
-                            // allowed, so a true result can still leave the list empty.
-                            FoundOneItem = true;
-
                             AccessoryList.ReadToFollowing("UniqueId");
                             ALlocItem.UniqueID = AccessoryList.ReadString();
-                            Console.Write("; Unique ID = " + ALlocItem.UniqueID);
+                            Console.Write("Unique ID = " + ALlocItem.UniqueID);
 
                             AccessoryList.ReadToFollowing("ComponentType");
                             ComponentTypeString = AccessoryList.ReadString();
                             Console.Write("; Component Type = " + ComponentTypeString);
+
+                            AccessoryList.ReadToFollowing("EnglishName");
+                            ALlocItem.EnglishName = AccessoryList.ReadString();
+                            Console.Write("; English Name = " + ALlocItem.EnglishName);
+                            // Set once any Accessory is read, even when its Component Type is not
+                            // allowed, so a true result can still leave the list empty.
+                            FoundOneItem = true;
 
                             // only add to list if matches an allowed Component Type
                             if (IsAllowedComponentType(ComponentTypeString))

@@ -179,7 +179,7 @@ namespace OneWire
             return RUVer;
         }
 
-        private OBE6_CmdResponse.eOneWireChannel locCurrentChannel = OBE6_CmdResponse.eOneWireChannel.OW_CHANNEL_INSTRUMENT;
+        private OBE6_CmdResponse.eOneWireChannel locCurrentChannel = OBE6_CmdResponse.eOneWireChannel.InternalFront;
 
         /// <summary>
         /// a structure containing all the data fields from the ROMs
@@ -484,7 +484,7 @@ namespace OneWire
         {
             // Must run before any field setter. Every byte is set to 0xFF, and the CRC byte is
             // only written once a field is set.
-            for (OBE6_CmdResponse.eOneWireChannel CntVar = OBE6_CmdResponse.eOneWireChannel.OW_CHANNEL_INSTRUMENT; (int)CntVar < NumberOfChannels; CntVar++)
+            for (OBE6_CmdResponse.eOneWireChannel CntVar = OBE6_CmdResponse.eOneWireChannel.InternalFront; (int)CntVar < NumberOfChannels; CntVar++)
             {
                 OneWireInformation[(int)CntVar].ComboIndex = -1;
                 OneWireInformation[(int)CntVar].present = false;

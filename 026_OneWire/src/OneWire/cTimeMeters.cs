@@ -12,14 +12,14 @@ namespace OneWire
         }
 
         /// <summary>
-        /// The int overloads check index &lt; 5 while the enum overloads check against LAST_METER,
+        /// The int overloads check index &lt; 5 while the enum overloads check against eMaxType,
         /// and the array has 6 slots. A negative index passes the int check and throws
         /// IndexOutOfRangeException.
         /// </summary>
         private int MaxIndex = 5;
         private bool locAnyMeterChanged = false;
         /// <summary>
-        /// The extra sixth slot holds the LAST_METER entry, which the getters and setters never
+        /// The extra sixth slot holds the eMaxType entry, which the getters and setters never
         /// reach.
         /// </summary>
         public OBE6_CmdResponse.sTimeMeter[] TimeMeter = new OBE6_CmdResponse.sTimeMeter[6];
@@ -31,26 +31,26 @@ namespace OneWire
         public cTimeMeters()
         {
             TimeMeter[0].MeterLabel = "Instrument";
-            TimeMeter[0].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.INSTRUMENT_METER;
+            TimeMeter[0].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.eInstrument;
 
             TimeMeter[1].MeterLabel = "Laser";
-            TimeMeter[1].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.LASER_METER;
+            TimeMeter[1].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.eMonoLaser;
 
             TimeMeter[2].MeterLabel = "NIR Source";
-            TimeMeter[2].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.IRS_METER;
+            TimeMeter[2].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.eNIRSource;
 
             TimeMeter[3].MeterLabel = "MIR Source";
-            TimeMeter[3].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.MIRS_METER;
+            TimeMeter[3].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.eMIRSource;
 
             TimeMeter[4].MeterLabel = "MIR Amp Hours";
-            TimeMeter[4].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.MIRS_AH_METER;
+            TimeMeter[4].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.eMIRSource_Amp_Minutes;
 
-            // leftover for eTIME_METER_TYPE.LAST_METER;
+            // leftover for eTIME_METER_TYPE.eMaxType;
             TimeMeter[5].MeterLabel = "END";
-            TimeMeter[5].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER;
+            TimeMeter[5].MeterType = OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType;
 
-            // The LAST_METER slot is left out, so only the real meters are cleared.
-            for (OBE6_CmdResponse.eTIME_METER_TYPE index = OBE6_CmdResponse.eTIME_METER_TYPE.INSTRUMENT_METER; index < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER; index++)
+            // The eMaxType slot is left out, so only the real meters are cleared.
+            for (OBE6_CmdResponse.eTIME_METER_TYPE index = OBE6_CmdResponse.eTIME_METER_TYPE.eInstrument; index < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType; index++)
             {
                 TimeMeter[(int)index].TimeValueMinutes = 0;
                 TimeMeter[(int)index].yMeterChanged = false;
@@ -66,7 +66,7 @@ namespace OneWire
         public void ResetMeterChangedFlags()
         {
             locAnyMeterChanged = false;
-            for (OBE6_CmdResponse.eTIME_METER_TYPE index = OBE6_CmdResponse.eTIME_METER_TYPE.INSTRUMENT_METER; index < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER; index++)
+            for (OBE6_CmdResponse.eTIME_METER_TYPE index = OBE6_CmdResponse.eTIME_METER_TYPE.eInstrument; index < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType; index++)
             {
                 TimeMeter[(int)index].yMeterChanged = false;
             }
@@ -102,9 +102,9 @@ namespace OneWire
         /// <remarks></remarks>
         public bool SetMeterTime(OBE6_CmdResponse.eTIME_METER_TYPE MeterType, uint Value)
         {
-            // Any enum value below LAST_METER passes, including a negative value cast to the enum,
+            // Any enum value below eMaxType passes, including a negative value cast to the enum,
             // which would then throw when used as an index.
-            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER)
+            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType)
             {
                 TimeMeter[(int)MeterType].TimeValueMinutes = Value;
                 TimeMeter[(int)MeterType].yMeterChanged = true;
@@ -143,7 +143,7 @@ namespace OneWire
         /// <returns></returns>
         public bool ResetMeterTime(OBE6_CmdResponse.eTIME_METER_TYPE MeterType)
         {
-            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER)
+            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType)
             {
                 TimeMeter[(int)MeterType].TimeValueMinutes = 0;
                 TimeMeter[(int)MeterType].yMeterChanged = true;
@@ -180,7 +180,7 @@ namespace OneWire
         /// <remarks></remarks>
         public uint GetMeterTime(OBE6_CmdResponse.eTIME_METER_TYPE MeterType)
         {
-            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER)
+            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType)
             {
                 return TimeMeter[(int)MeterType].TimeValueMinutes;
             }
@@ -212,7 +212,7 @@ namespace OneWire
         /// <returns></returns>
         public string GetMeterLabel(OBE6_CmdResponse.eTIME_METER_TYPE MeterType)
         {
-            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER)
+            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType)
             {
                 return TimeMeter[(int)MeterType].MeterLabel;
             }
@@ -242,7 +242,7 @@ namespace OneWire
         /// <returns></returns>
         public bool HasMeterChanged(OBE6_CmdResponse.eTIME_METER_TYPE MeterType)
         {
-            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.LAST_METER)
+            if (MeterType < OBE6_CmdResponse.eTIME_METER_TYPE.eMaxType)
             {
                 return TimeMeter[(int)MeterType].yMeterChanged;
             }

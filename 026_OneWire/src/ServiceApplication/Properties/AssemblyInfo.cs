@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+
+// The One-Wire and time meter classes are internal; the tests and the example use them.
+[assembly: InternalsVisibleTo("ServiceApplication.Tests")]
+[assembly: InternalsVisibleTo("ServiceExample")]
