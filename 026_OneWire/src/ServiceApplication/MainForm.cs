@@ -10,7 +10,7 @@ namespace ServiceApplication
     internal class MainForm : Form, IFWDownloadView
     {
         private readonly Button selectFolderButton = new Button();
-        private readonly Button downloadButton = new Button();
+        internal readonly Button DownloadButton = new Button();
         internal readonly FwUpdateForm UpdateForm = new FwUpdateForm();
 
         public event EventHandler OnFileSelect;
@@ -23,17 +23,17 @@ namespace ServiceApplication
             selectFolderButton.Text = "Select folder...";
             selectFolderButton.SetBounds(10, 15, 115, 30);
             selectFolderButton.Click += delegate(object sender, EventArgs e) { if (OnFileSelect != null) OnFileSelect(this, e); };
-            downloadButton.Text = "Download";
-            downloadButton.SetBounds(135, 15, 115, 30);
-            downloadButton.Enabled = false;
-            downloadButton.Click += delegate(object sender, EventArgs e) { if (OnFwDownload != null) OnFwDownload(this, e); };
+            DownloadButton.Text = "Download";
+            DownloadButton.SetBounds(135, 15, 115, 30);
+            DownloadButton.Enabled = false;
+            DownloadButton.Click += delegate(object sender, EventArgs e) { if (OnFwDownload != null) OnFwDownload(this, e); };
             Controls.Add(selectFolderButton);
-            Controls.Add(downloadButton);
+            Controls.Add(DownloadButton);
         }
 
         public bool BtnDownloadEnable
         {
-            set { downloadButton.Enabled = value; }
+            set { DownloadButton.Enabled = value; }
         }
 
         /// <summary>
