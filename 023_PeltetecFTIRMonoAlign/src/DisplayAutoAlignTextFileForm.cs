@@ -49,6 +49,7 @@ namespace Peltetec.FTIR.MonoAlign
                 // file.
                 using (FileStream stream = File.Open(mFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
                 {
+                    stream.Seek(0, SeekOrigin.End);
                     using (var writer = new StreamWriter(stream))
                     {
                         writer.WriteLine(line);

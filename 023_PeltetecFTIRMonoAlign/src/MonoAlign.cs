@@ -3,7 +3,6 @@ using System.IO;
 using NLog;
 using NUnit.Framework;
 using Interop.VORTEXHARDWARELib;
-using Miscellaneous;
 namespace Peltetec.FTIR.MonoAlign
 {
     public class UpdateUIManager

@@ -65,6 +65,25 @@ namespace Peltetec.FTIR.MonoAlign
             }
         }
 
+        /// <summary>
+        /// Joins the live readings to the screen and the auto-align progress to the status strip,
+        /// shows the instrument's dynamic alignment state and starts polling.
+        /// </summary>
+        private void MonoAlignmentForm_Load(object sender, EventArgs e)
+        {
+            this.Text += " " + GetVersionString();
+            uiManager.OnMeasurementevent += UpdateTheUIFromTheValues;
+            if (mSpectrometer != null && fInstrumentConnected)
+            {
+                mSpectrometer.AutoAlignOptimizeEvent += spectrometer_AutoAlignOptimizeEvent;
+                mSpectrometer.AutoAlignCourseEvent += spectrometer_AutoAlignCourseEvent;
+                mSpectrometer.AutoAlignIREvent += spectrometer_AutoAlignIREvent;
+                mSpectrometer.AutoAlignLaserSignalEvent += spectrometer_AutoAlignLaserSignalEvent;
+                UpdateDynAlignStatus();
+                RefreshGainsbackgroundWorker.RunWorkerAsync();
+            }
+        }
+
         void SetTrackBarValueFromMonoGain()
         {
             if (mSpectrometer != null && fInstrumentConnected)
@@ -297,7 +316,7 @@ namespace Peltetec.FTIR.MonoAlign
             numOfAlignsDone++;
             displayAutoAlignTextFile.WriteLnToFile(" ");
             displayAutoAlignTextFile.WriteLnToFile(" ");
-            displayAutoAlignTextFile.AppendText1(string.Format("\n Num Of Aligns: {0}\n", numOfAlignsDone));
+            displayAutoAlignTextFile.WriteLnToFile(string.Format("\n Num Of Aligns: {0}\n", numOfAlignsDone));
             displayAutoAlignTextFile.WriteLnToFile(" ");
             displayAutoAlignTextFile.WriteLnToFile(" ");
 

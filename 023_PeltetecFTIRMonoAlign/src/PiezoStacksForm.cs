@@ -101,7 +101,7 @@ namespace Peltetec.FTIR.MonoAlign
             try
             {
                 INSTRUMENT_STATUS status = new INSTRUMENT_STATUS();
-                this.LocalSpectrometer.GetStatus(out status);
+                this.LocalSpectrometer.GetStatus(ref status);
                 mStatus = status;
             }
             catch

@@ -80,6 +80,27 @@ namespace Interop.VORTEXHARDWARELib
         public int MDEGC_TemperatureSense_OK;
         public int ThermoElectricCooling_OK;
         public int GasFlow_OK;
+        /// <summary>
+        /// Nonzero while the dynamic alignment servo (the high power loop) runs.
+        /// </summary>
+        public int DynamicAlignmentEnabled;
+        public int PiezoA;
+        public int PiezoB;
+        public int PiezoR;
+        public double PiezoAVoltage;
+        public double PiezoBVoltage;
+        public double PiezoRVoltage;
+        public double MonoActualGainA;
+        public double MonoActualGainB;
+        public double MonoActualGainR;
+        public int FlashMonoGainA;
+        public int FlashMonoGainB;
+        public int FlashMonoGainR;
+        public int FlashPiezoA;
+        public int FlashPiezoB;
+        public int FlashPiezoR;
+        public double PhaseAngle_A;
+        public double PhaseAngle_B;
     }
 
     public struct VERSION_NUMBERS
@@ -93,8 +114,39 @@ namespace Interop.VORTEXHARDWARELib
     public enum VORTEXHARDWARECMDS
     {
         WCMD_ENABLE_DYNAMIC_BS_SIG_INVERT,
-        WCMD_DISABLE_DYNAMIC_BS_SIG_INVERT
+        WCMD_DISABLE_DYNAMIC_BS_SIG_INVERT,
+        VHC_SAVEMONOGAINSTOFLASH,
+        VHC_RECALLMONOGAINSFROMFLASH,
+        VHC_SAVEPIEZOSTOFLASH,
+        VHC_RECALLPIEZOSFROMFLASH,
+        VORTEXHARDWARECMDS_POWER_OFF,
+        VORTEXHARDWARECMDS_ENABLE_HIGH_POWERLOOP
     }
+
+    /// <summary>
+    /// What an auto align aligns: IR and laser in full, IR alone (quick), or laser alone.
+    /// </summary>
+    public enum ALIGNMODE
+    {
+        ALIGNMODE_FULL_AUTO,
+        ALIGNMODE_IR,
+        ALIGNMODE_LASER
+    }
+
+    /// <summary>
+    /// One reading of the three monochromator signals.
+    /// </summary>
+    public struct MONO_SCANS
+    {
+        public double MonoA;
+        public double MonoB;
+        public double MonoR;
+    }
+
+    /// <summary>
+    /// Progress of one step of an auto align: step Index of Limit.
+    /// </summary>
+    public delegate void AutoAlignEventHandler(string Index, string Limit);
 
     public enum SCANNING_MODE
     {
