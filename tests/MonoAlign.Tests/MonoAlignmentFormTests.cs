@@ -12,10 +12,11 @@ namespace MonoAlign.Tests
     /// <summary>
     /// Runs Mono Align's main form on its own thread, as the program does, on the electronics'
     /// stand-in, and works it through its controls. Needs an X display (xvfb-run) and write access
-    /// to %ProgramData%\Peltetec\FTIR Spectrometer, where the auto align log goes. Runs first:
-    /// Mono hands every worker's completion to the first thread that made a form.
+    /// to %ProgramData%\Peltetec\FTIR Spectrometer, where the auto align log goes. Every form is
+    /// made on the window's thread: Mono hands every worker's completion to the first thread that
+    /// made a form.
     /// </summary>
-    [TestFixture, Order(1)]
+    [TestFixture]
     public class MonoAlignmentFormTests
     {
         private static readonly string LogFolder = Path.Combine(Path.Combine(
@@ -228,6 +229,99 @@ namespace MonoAlign.Tests
             On(() => { In<Button>(servo, "btnClose").PerformClick(); return 0; });
             WaitUntil(() => Text("lblGA") == "33");
             Assert.AreEqual("33", Text("lblGA"));
+        }
+
+        private INSTRUMENT_STATUS Status()
+        {
+            var status = new INSTRUMENT_STATUS();
+            spectrometer.GetStatus(ref status);
+            return status;
+        }
+
+        private void Set(Form form, string prefix, int a, int b, int r)
+        {
+            On(() =>
+            {
+                In<NumericUpDown>(form, prefix + "A").Value = a;
+                In<NumericUpDown>(form, prefix + "B").Value = b;
+                In<NumericUpDown>(form, prefix + "R").Value = r;
+                return 0;
+            });
+        }
+
+        private void Click(Form form, string button)
+        {
+            On(() => { In<Button>(form, button).PerformClick(); return 0; });
+        }
+
+        private string Text(Form form, string name)
+        {
+            return On(() => In<Control>(form, name).Text);
+        }
+
+        [Test, Order(7)]
+        public void MonoGainsSetSaveRecallAndEqualize()
+        {
+            Form gains = OpenDialog("btnMonoGains", "MonoGainsForm");
+            Set(gains, "nedtGain", 30, 40, 50);
+            Click(gains, "btnSaveGain");
+            Assert.AreEqual(30, Status().FlashMonoGainA);
+            Assert.AreEqual("50", Text(gains, "txtboxGFR"));
+            Assert.AreEqual("4.00", Text(gains, "lblgB"));
+
+            On(() => In<NumericUpDown>(gains, "nedtGainA").Value = 5);
+            Assert.IsTrue(On(() => In<Button>(gains, "btnSendMonoGainValuesToInst").Enabled));
+            Click(gains, "btnSendMonoGainValuesToInst");
+            Assert.AreEqual(5, Status().MonoGainA);
+            Assert.AreEqual(30, Status().FlashMonoGainA);
+            Assert.IsFalse(On(() => In<Button>(gains, "btnSendMonoGainValuesToInst").Enabled));
+
+            Click(gains, "btnRecallGain");
+            Assert.AreEqual(30, Status().MonoGainA);
+            Assert.AreEqual("30", Text(gains, "nedtGainA"));
+
+            Click(gains, "btnSetGainsEqual");
+            Assert.AreEqual(40, Status().MonoGainA);
+            Assert.AreEqual("40", Text(gains, "nedtGainR"));
+            Click(gains, "button1");
+            WaitUntil(() => Text("lblGR") == "40");
+            Assert.AreEqual("40", Text("lblGR"));
+        }
+
+        [Test, Order(8)]
+        public void PiezoStacksSetSaveRecallAndMidScale()
+        {
+            spectrometer.VortexHardwareCmd(VORTEXHARDWARECMDS.VORTEXHARDWARECMDS_ENABLE_HIGH_POWERLOOP);
+            Form piezos = OpenDialog("btnSetPiezoStacks", "PiezoStacksForm");
+            Assert.AreEqual(0, Status().DynamicAlignmentEnabled);
+            Set(piezos, "nedtPiezo", 10, -20, 30);
+            Click(piezos, "btnSavePiezoStacks");
+            Assert.AreEqual(-20, Status().FlashPiezoB);
+            Assert.AreEqual("30", Text(piezos, "txtboxPZFR"));
+
+            Click(piezos, "btnSetToMidScale");
+            Assert.AreEqual(0, Status().PiezoB);
+            Assert.AreEqual("0", Text(piezos, "nedtPiezoB"));
+            Assert.AreEqual("75", Text(piezos, "lblpzB"));
+
+            Click(piezos, "btnRecallPiezoStacks");
+            Assert.AreEqual(-20, Status().PiezoB);
+
+            On(() => In<NumericUpDown>(piezos, "nedtPiezoA").Value = -128);
+            Click(piezos, "btnSendPiezoValuesToInst");
+            Assert.AreEqual(-128, Status().PiezoA);
+            Assert.AreEqual(10, Status().FlashPiezoA);
+            Click(piezos, "button1");
+        }
+
+        [Test, Order(9)]
+        public void LogLinesAreAddedAtTheEnd()
+        {
+            string log = Path.GetTempFileName();
+            File.WriteAllText(log, "Auto align done" + Environment.NewLine);
+            On(() => { new DisplayAutoAlignTextFileForm(log).WriteLnToFile("Num Of Aligns: 1"); return 0; });
+            Assert.AreEqual("Auto align done" + Environment.NewLine + "Num Of Aligns: 1" + Environment.NewLine, File.ReadAllText(log));
+            File.Delete(log);
         }
     }
 }
