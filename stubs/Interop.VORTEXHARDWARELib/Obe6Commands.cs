@@ -32,14 +32,6 @@ namespace Interop.VORTEXHARDWARELib
         private string storedSerialNumber;
         private string mainFirmwareDate = "";
 
-        public void DeviceOpen()
-        {
-        }
-
-        public void DeviceClose()
-        {
-        }
-
         /// <summary>
         /// Answers one OBE6 command: fills response with the reply payload and sets responseSize.
         /// </summary>
