@@ -82,7 +82,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 					{
 						// The background becomes Spectrum 1; the scan after it is ratioed to this
 						// background and so gives the 100% line (Spectrum 2).
-						mStdDoc.Background(mScan, "CURRENT", WrappedBCStdDoc.Synchronous.IsSynchronous);
+						mStdDoc.Background(mScan, "CURRENT", WrappedBCStdDoc.Synchronous.Yes);
 
 						WinIRPro.ISpectrum sampleSpectrum;
 
@@ -94,7 +94,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
 						if (!mStopTest)
 						{
-							mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.IsSynchronous);
+							mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Yes);
 
 							if (!mStopTest)
 							{
@@ -112,7 +112,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
 						if (!mStopTest)
 						{
-							mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.IsSynchronous);
+							mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Yes);
 
 							if (!mStopTest)
 							{
@@ -352,6 +352,14 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 				return "unknown";
 			}
 			return mScan.Scans.ToString();
+		}
+
+		/// <summary>
+		/// Takes the host's scan, whose resolution and number of scans the report shows.
+		/// </summary>
+		public void LoadScanForTestingPurposes()
+		{
+			mScan = TalkToResProFactory.talkToResPro.TheScan;
 		}
 
 		public void LoadBSPForTestingPurposes()

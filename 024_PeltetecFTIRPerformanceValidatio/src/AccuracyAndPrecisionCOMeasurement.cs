@@ -5,7 +5,6 @@ namespace Peltetec.FTIR.PerformanceValidationTest
     using System.Windows.Forms;
 
     using Peltetec.Arithmetic;
-    using Peltetec.FTIR.InstrumentControl.DataCollection;
     using Peltetec.FTIR.TalkToResPro;
 
     using WinIRPro;
@@ -86,7 +85,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
                 for (int rrIndex = 0; rrIndex < resultArray.Length; rrIndex++)
                 {
-                    mResolutionReport.ReportList[rrIndex].mResult = mResolutionReport.ReportList[rrIndex].mResult + resultArray[rrIndex];
+                    mResolutionReport.ReportList[rrIndex].mResult = mResolutionReport.ReportList[rrIndex].mResult.Value + resultArray[rrIndex];
                 }
             }
 
@@ -94,7 +93,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             // 1.2. Zero scans would divide by zero.
             foreach (ResolutionResult rr in mResolutionReport.ReportList)
             {
-                rr.mResult = (rr.mResult / mNumberofScans);
+                rr.mResult = (rr.mResult.Value / mNumberofScans);
             }
         }
 

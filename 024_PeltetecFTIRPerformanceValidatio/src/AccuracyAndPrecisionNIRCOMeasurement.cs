@@ -7,7 +7,6 @@ namespace Peltetec.FTIR.PerformanceValidationTest
     using System.Collections.Generic;
 
     using Peltetec.Arithmetic;
-    using Peltetec.FTIR.InstrumentControl.DataCollection;
     using Peltetec.FTIR.TalkToResPro;
 
     using WinIRPro;
@@ -113,13 +112,13 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
                 for (int rrIndex = 0; rrIndex < mResolutionReport.ReportList.Count; rrIndex++)
                 {
-                    mResolutionReport.ReportList[rrIndex].mResult = mResolutionReport.ReportList[rrIndex].mResult + resultArray[rrIndex];
+                    mResolutionReport.ReportList[rrIndex].mResult = mResolutionReport.ReportList[rrIndex].mResult.Value + resultArray[rrIndex];
                 }
             }
 
             foreach (ResolutionResult rr in mResolutionReport.ReportList)
             {
-                rr.mResult = (rr.mResult / mNumberofScans);
+                rr.mResult = (rr.mResult.Value / mNumberofScans);
             }
 
             // Scan-to-scan spread of each band gives precision, and the mean gives the actual

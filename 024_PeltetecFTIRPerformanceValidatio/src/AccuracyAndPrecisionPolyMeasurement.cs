@@ -5,7 +5,6 @@ namespace Peltetec.FTIR.PerformanceValidationTest
     using System.Xml.Xsl;
     using System.Windows.Forms;
 
-    using Peltetec.FTIR.InstrumentControl.DataCollection;
     using Peltetec.FTIR.TalkToResPro;
 
     using WinIRPro;

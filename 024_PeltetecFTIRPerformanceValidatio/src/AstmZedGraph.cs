@@ -97,7 +97,8 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 			var bitmap = new Bitmap(_graphControl.Width, _graphControl.Height);
 			_graphControl.DrawToBitmap(bitmap,
 				new Rectangle(0, 0, _graphControl.Width, _graphControl.Height));
-			bitmap.Save(fileName);
+			// Through a file stream, so the backslash path also works where GDI+ takes it literally (Mono).
+			using (var stream = System.IO.File.Create(fileName)) bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
 
 			// Disposal frees the GDI bitmap after each save.
 			bitmap.Dispose();

@@ -35,7 +35,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
         {
             if ( !mStopTest )
             {
-                mStdDoc.Background( mScan );
+                mStdDoc.Background( mScan, "CURRENT" );
                 if ( !mStopTest )
                 {
                     WinIRPro.ISpectrum Spect = (WinIRPro.ISpectrum)mStdDoc.Spectrum;

@@ -1,5 +1,4 @@
 using System;
-using Peltetec.FTIR.FTIRCommon.SpecificationsManager;
 using Peltetec.FTIR.PerformanceValidationTest.Properties;
 using Peltetec.FTIR.TalkToResPro;
 using WinIRPro;
@@ -42,7 +41,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                 if (!mStopTest)
                 {
                     // The scan is synchronous, so the spectrum is complete when the call returns.
-                    mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.dcTrue);
+                    mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Yes);
                     // A stop during the scan leaves the current spectrum unnamed.
                     if (!mStopTest)
                     {
@@ -79,7 +78,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 			ic.StorePhase = (int)SpecTriState.wnFalse;
 			ic.TrapezoidalApodizationBreakPoint = 0.0;
 			ic.ZeroFillingFactor = "Auto";
-			mStdDoc.Transform(ic, (int)WrappedBCStdDoc.Synchronous.dcTrue);
+			mStdDoc.Transform(ic, (int)WrappedBCStdDoc.Synchronous.Yes);
 			// The spectrum is renamed after the transform, so the interferogram and the
 			// transformed spectrum stay apart.
 			mStdDoc.Spectrum.Name = Resources.BlockedBeamSpectrum;

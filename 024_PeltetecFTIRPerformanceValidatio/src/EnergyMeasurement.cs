@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Threading;
 using Peltetec.FTIR.Arithmetic;
-using Peltetec.FTIR.FTIRCommon.SpecificationsManager;
 using Peltetec.FTIR.PerformanceValidationTest.Properties;
 using Peltetec.FTIR.TalkToResPro;
 using WinIRPro;
@@ -96,7 +95,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                     {
                         DelayBeforeRun();
                         // get the background
-                        mStdDoc.Background(mScan, "CURRENT", WrappedBCStdDoc.Synchronous.dcTrue);
+                        mStdDoc.Background(mScan, "CURRENT", WrappedBCStdDoc.Synchronous.Yes);
                         ISpectrum spec;
                         // Names are only assigned when the test was not stopped, so a stopped run
                         // leaves later pairs unnamed and Calculate may not find them.
@@ -110,7 +109,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                         {
                             // delay before getting the spectrum
                             DelayBeforeRun();
-                            mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.dcTrue);
+                            mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Yes);
                             if (!mStopTest)
                             {
                                 spec = mStdDoc.Spectrum;

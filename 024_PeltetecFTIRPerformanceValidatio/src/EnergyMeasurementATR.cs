@@ -1,4 +1,3 @@
-using Peltetec.FTIR.FTIRCommon.SpecificationsManager;
 using Peltetec.FTIR.PerformanceValidationTest.Properties;
 
 namespace Peltetec.FTIR.PerformanceValidationTest

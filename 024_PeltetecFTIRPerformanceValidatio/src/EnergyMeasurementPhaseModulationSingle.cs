@@ -62,7 +62,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                             // The scanned document is closed and the current WinIRPro document is
                             // fetched and loaded back into mStdDoc, so the later naming and save
                             // act on the document the scan produced.
-                            mStdDoc.CloseDoc(false);
+                            mStdDoc.CloseDoc(false, null);
                             mPMStdDoc = (WinIRPro.BCStdDoc)TalkToResProFactory.talkToResPro.WirpExe.Document();
                             mStdDoc.LoadDoc(mPMStdDoc);
 

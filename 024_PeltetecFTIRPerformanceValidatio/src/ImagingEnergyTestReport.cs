@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using FTIR_Library.Common;
 using System.IO;
-using FTIR_Library;
 using System.Windows.Forms;
 using ZedGraph;
 

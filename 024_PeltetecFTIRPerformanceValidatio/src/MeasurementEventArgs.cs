@@ -1,5 +1,4 @@
 using System;
-using FTIR_Library;
 
 namespace Peltetec.FTIR.PerformanceValidationTest
 {

@@ -71,7 +71,17 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
         public abstract void ClearReport();
 
-        protected abstract void PreCollect();
+        /// <summary>
+        /// Takes the host's scan, opens the test's method with the results file as its document,
+        /// then applies the specification's method and the repeat method to the scan.
+        /// </summary>
+        protected virtual void PreCollect()
+        {
+            mScan = TalkToResProFactory.talkToResPro.TheScan;
+            LoadCLMFile(GetCLMFolder() + "\\" + GetMethodName(), GetBSPFolder + "\\" + ResultsFileName());
+            SetMethod();
+            SetRepeatMethod();
+        }
         protected abstract void Collect();
         protected abstract void PostCollect();
         protected abstract void Calculate();
@@ -414,7 +424,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             // name plus extension only.
             switch ( ModelType )
             {
-                case FTIRConsts.InstrumentType.INSTRUMENT_VORTEX:
+                case FTIRConsts.InstrumentType.obe6:
                     // Vortex HardwareMfgLib dll needs access to multiple HW databases, but it does not configure it's
                     // access properly until that dll is loaded.  Use VerifyUser to prime that dll then work w/ your query.
                     VerifyUserWrapper.VerifyUser vv = new VerifyUserWrapper.VerifyUser();
@@ -432,7 +442,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                         logger.Error( "PerformanceValidationMeasurement.ModelAsFileName(): Unknown vortex instrument modal, not High or Mid range!" );
                     }
                     break;
-                case FTIRConsts.InstrumentType.INSTRUMENT_EXCALIBUR:
+                case FTIRConsts.InstrumentType.obe2:
                     modelName = "ExcSci";
                     break;
                 default:
@@ -677,7 +687,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             {
                 try
                 {
-                    if ( mStdDoc == null || mStdDoc.Count() < 1 )
+                    if ( mStdDoc == null || !mStdDoc.HasDocument() || mStdDoc.Count() < 1 )
                     {
                         return mSoftwareVerNumber;
                     }

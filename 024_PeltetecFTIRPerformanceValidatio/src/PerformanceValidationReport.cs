@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Timers;
 using System.Windows.Forms;
 using Peltetec.FTIR.ApplicationDirectories;
-using Peltetec.FTIR.PerformanceValidationTest.SpecificationStores;
 using NLog;
 
 

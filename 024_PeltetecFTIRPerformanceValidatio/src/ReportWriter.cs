@@ -302,7 +302,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                 doc.Open();
 
                 TextReader reader = new StringReader(report);
-                ArrayList al = HTMLWorker.ParseToList(reader, new StyleSheet());
+                var al = HtmlWorker.ParseToList(reader, new StyleSheet());
 
                 foreach (object o in al)
                 {

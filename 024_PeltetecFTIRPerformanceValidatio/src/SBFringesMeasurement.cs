@@ -24,7 +24,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
         public SBFringesReport Report { get { return (SBFringesReport)mBaseReport; } }
         protected override void Collect()
         {
-            mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Synchronous);
+            mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Yes);
             mStdDoc.GetSpectra(1).Name = "Single Beam";
             mStdDoc.Save();
         }
@@ -100,7 +100,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
             WinIRPro.IZap zapper = (WinIRPro.IZap)mStdDoc.CreateTransform("Zap");
             zapper.Edges(4000, 3400); // these are actually zap boxes
-            mStdDoc.Transform(zapper);
+            mStdDoc.Transform(zapper, 1);
 
             zapper.Edges(2440, 2240);
             mStdDoc.Transform(zapper, 1);
@@ -129,7 +129,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             filter.BandEdge1 = .06;
             filter.BandEdge2 = .8;
             filter.TransitionBandWidth = .03;
-            mStdDoc.Transform(filter);				
+            mStdDoc.Transform(filter, 1);				
             mStdDoc.GetSpectra(1).Name = "Single Beam Zapped, Normalized and Filtered";            
         }
 
@@ -145,7 +145,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             
             // truncate for H2O
             truncate.Edges(5100, 4000);
-            mStdDoc.Transform(truncate);
+            mStdDoc.Transform(truncate, 1);
             mStdDoc.Transform(abs, 1);
             WinIRPro.ISpectrum spectrum = mStdDoc.GetSpectra(1);
             spectrum.Name = "Region 5100-4000 FFTed";
@@ -155,7 +155,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             // truncate for CO2
             mStdDoc.Select(2);
             truncate.Edges(3400, 2440);
-            mStdDoc.Transform(truncate);
+            mStdDoc.Transform(truncate, 1);
             mStdDoc.Transform(abs, 1);
             spectrum = mStdDoc.GetSpectra(2);
             spectrum.Name = "Region 3400-2440 FFTed";
@@ -163,7 +163,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
             mStdDoc.Select(3);
             truncate.Edges(2240, 2000);
-            mStdDoc.Transform(truncate);
+            mStdDoc.Transform(truncate, 1);
             mStdDoc.Transform(abs, 1);
             spectrum = mStdDoc.GetSpectra(3);
             spectrum.Name = "Region 2240-2000 FFTed";
@@ -172,7 +172,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             // truncate including the laser line
             mStdDoc.Select(4);
             truncate.Edges(1300, 700);
-            mStdDoc.Transform(truncate);
+            mStdDoc.Transform(truncate, 1);
             mStdDoc.Transform(abs, 1);
             spectrum = mStdDoc.GetSpectra(4);
             spectrum.Name = "Region 1300-700 FFTed";

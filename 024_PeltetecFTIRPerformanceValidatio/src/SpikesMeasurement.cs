@@ -47,7 +47,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                 if (!mStopTest)
                 {
                     // Collects the default number of scans in a background spectrum.
-                    mStdDoc.Background(mScan, "CURRENT", WrappedBCStdDoc.Synchronous.Synchronous);
+                    mStdDoc.Background(mScan, "CURRENT", WrappedBCStdDoc.Synchronous.Yes);
 
                     // Gets and names the background spectrum.
                     WinIRPro.ISpectrum spec;
@@ -58,7 +58,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                     }
 
                     // Collects the default number of scans in a spike spectrum.
-                    mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Synchronous);
+                    mStdDoc.Scan(mScan, WrappedBCStdDoc.Synchronous.Yes);
 
                     // Gets and names the spike spectrum.
                     if (!mStopTest)

@@ -1,6 +1,5 @@
 using System;
 using NUnit.Framework;
-using Peltetec.FTIR.FTIRCommon.PassFail;
 using Peltetec.FTIR.PerformanceValidationTest.Properties;
 
 namespace Peltetec.FTIR.PerformanceValidationTest

@@ -30,6 +30,7 @@ namespace WinIRPro
         }
 
         private static int _nextFile;
+        private static readonly Dictionary<string, int> NextFileOf = new Dictionary<string, int>();
 
         /// <summary>
         /// Reads the next text file of the scan folder (in name order, starting again after the
@@ -42,7 +43,35 @@ namespace WinIRPro
                 throw new DirectoryNotFoundException("Scan folder not found (WINIRPRO_SCAN_FOLDER): " + folder);
             var files = Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal).ToArray();
             if (files.Length == 0) throw new FileNotFoundException("No scan files in " + folder);
-            var file = files[_nextFile++ % files.Length];
+            return ReadScanFile(name, files[_nextFile++ % files.Length]);
+        }
+
+        /// <summary>
+        /// A document whose file name (without extension) names a subfolder of the scan folder
+        /// collects from that subfolder: backgrounds from its files named *background*, samples from
+        /// the others (one kind alone serves both), each in name order, starting again after the
+        /// last. Other documents read the scan folder itself.
+        /// </summary>
+        public static SpectrumObject ReadNextScan(string name, string documentName, bool background)
+        {
+            var folder = ScanFolder;
+            var documentFolder = string.IsNullOrEmpty(folder) || string.IsNullOrEmpty(documentName) ? null
+                : Path.Combine(folder, Path.GetFileNameWithoutExtension(documentName.Replace('\\', '/')));
+            if (documentFolder == null || !Directory.Exists(documentFolder)) return ReadNextScan(name);
+            var files = Directory.GetFiles(documentFolder).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+            var backgrounds = files.Where(f => Path.GetFileName(f).IndexOf("background", StringComparison.OrdinalIgnoreCase) >= 0).ToArray();
+            var samples = files.Except(backgrounds).ToArray();
+            var kind = background ? (backgrounds.Length > 0 ? backgrounds : samples) : (samples.Length > 0 ? samples : backgrounds);
+            if (kind.Length == 0) throw new FileNotFoundException("No scan files in " + documentFolder);
+            var key = documentFolder + (background ? "|B" : "|S");
+            int next;
+            NextFileOf.TryGetValue(key, out next);
+            NextFileOf[key] = next + 1;
+            return ReadScanFile(name, kind[next % kind.Length]);
+        }
+
+        private static SpectrumObject ReadScanFile(string name, string file)
+        {
             var spectrum = new SpectrumObject(name, YData.ReadTwoColumns(file));
             spectrum.Properties["Source File"] = file;
             return spectrum;

@@ -123,15 +123,21 @@ namespace WinIRPro
         }
 
         /// <summary>
-        /// Applies the transform in place to the selected spectra, or to spectrum 1 when none is
-        /// selected. The flag is accepted and has no effect here. Returns 0, or 1 with ErrorString.
+        /// Applies the transform to the selected spectra, or to spectrum 1 when none is selected:
+        /// in place, or with flag 0 to a copy (same name) that goes in at 1, leaving the source as
+        /// it was. Returns 0, or 1 with ErrorString.
         /// </summary>
         public int Transform(object transform, int flag)
         {
             return Run(() =>
             {
                 var targets = _selected.Count > 0 ? _selected.ToList() : new List<SpectrumObject> { Find(1) };
-                foreach (var spectrum in targets) ((TransformBase)transform).Apply(spectrum.Data, this);
+                foreach (var spectrum in targets)
+                {
+                    var output = flag == 0 ? spectrum.Clone(_nextId++) : spectrum;
+                    ((TransformBase)transform).Apply(output.Data, this);
+                    if (flag == 0) _spectra.Insert(0, output);
+                }
             });
         }
 
@@ -155,7 +161,7 @@ namespace WinIRPro
         public int Background(object scan, string backgroundFileName)
         {
             var name = ((IScan)scan).DefaultBackgroundName;
-            return Collect((IScan)scan, string.IsNullOrEmpty(name) ? "Background" : name);
+            return Collect((IScan)scan, string.IsNullOrEmpty(name) ? "Background" : name, true);
         }
 
         /// <summary>
@@ -165,7 +171,7 @@ namespace WinIRPro
         public int Scan(object scan)
         {
             var name = ((IScan)scan).DefaultScanName;
-            return Collect((IScan)scan, string.IsNullOrEmpty(name) ? "Sample" : name);
+            return Collect((IScan)scan, string.IsNullOrEmpty(name) ? "Sample" : name, false);
         }
 
         public string ErrorString() { return _error; }
@@ -222,11 +228,11 @@ namespace WinIRPro
             return found;
         }
 
-        private int Collect(IScan scan, string name)
+        private int Collect(IScan scan, string name, bool background)
         {
             return Run(() =>
             {
-                var spectrum = HostSettings.ReadNextScan(name);
+                var spectrum = HostSettings.ReadNextScan(name, Name, background);
                 spectrum._Identifier = _nextId++;
                 spectrum.Properties["Time"] = DateTime.Now.ToString(CultureInfo.InvariantCulture);
                 spectrum.Properties["Spectrometer Model"] = HostSettings.Instrument;

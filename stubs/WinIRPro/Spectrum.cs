@@ -92,9 +92,22 @@ namespace WinIRPro
         public object Spectrum { get { return Data; } }
 
         /// <summary>
-        /// The stand-in keeps no separate interferogram: this is the spectrum's own points.
+        /// The interferogram the spectrum comes from, as the cosine transform of its points:
+        /// point k is the mean over the spectrum of S(j) cos(pi j k / N), so the centerburst (k 0)
+        /// is the spectrum's mean.
         /// </summary>
-        public object IGram() { return Data; }
+        public object IGram()
+        {
+            var n = Data.Npts;
+            var igram = new double[n];
+            for (var k = 0; k < n; k++)
+            {
+                double sum = 0;
+                for (var j = 0; j < n; j++) sum += Data.Values[j] * Math.Cos(Math.PI * j * k / n);
+                igram[k] = sum / n;
+            }
+            return new YData { PtSep = 1, Values = igram };
+        }
 
         public object Peaks(object index) { return new Peaks(this); }
 

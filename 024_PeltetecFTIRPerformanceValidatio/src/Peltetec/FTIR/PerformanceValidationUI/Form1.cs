@@ -337,6 +337,8 @@ namespace Peltetec.FTIR.PerformanceValidationUI
                             startOfTestTime = DateTime.Now;
 
                             // start the thread
+                            mShowReport = true;
+                            mStopButtonPressed = false;
                             mTestBackgroundWorker.RunWorkerAsync();
 
                             //  update the textfile and update the background image
@@ -395,6 +397,7 @@ namespace Peltetec.FTIR.PerformanceValidationUI
             BSPFolder = DataDirectories.ValidationFolder + "\\" + now.ToLongDateString() + " " + now.ToShortTimeString().Replace(':', '-').Replace('/', '-').Replace('\\', '-');
             Directory.CreateDirectory(BSPFolder);
             mTestBackgroundWorker.ResultsDirectory = BSPFolder;
+            mFactoryData.FileLocation = BSPFolder + "\\Temp.Rep";
             mTestBackgroundWorker.ResetInstrumentSelected = cbResetInstrument.Checked;
             mTestBackgroundWorker.WaitBeforeRunOfMethod = Convert.ToInt32(waitBeforeRunOfMethodnumeric.Value);
 
@@ -699,6 +702,25 @@ namespace Peltetec.FTIR.PerformanceValidationUI
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             RestoreCurrentPV();
+        }
+
+        /// <summary>
+        /// Saves the host's current method to a temporary method file, which RestoreCurrentPV
+        /// loads back when the program closes.
+        /// </summary>
+        private void SaveCurrentPv()
+        {
+            try
+            {
+                mScan = TalkToResProFactory.talkToResPro.TheScan;
+                mCurrentPV = Path.Combine(Path.GetTempPath(), "PerformanceTestsCurrentPV.clm");
+                mScan.SaveCLMFile(mCurrentPV, "");
+            }
+            catch (Exception exp)
+            {
+                mCurrentPV = null;
+                logger.ErrorException("PerformanceValidationUI.SaveCurrentPv(): The system could not save Current PV", exp);
+            }
         }
 
         private void RestoreCurrentPV()

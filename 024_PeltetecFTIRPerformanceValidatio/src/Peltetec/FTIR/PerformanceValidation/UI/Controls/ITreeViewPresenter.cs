@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Peltetec.FTIR.PerformanceValidation.UI.Properties;
 using SharedValidationTests = Peltetec.FTIR.PerformanceValidationTest;
 
 namespace Peltetec.FTIR.PerformanceValidation.UI.Controls
