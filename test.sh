@@ -18,6 +18,8 @@ mapfile -t assemblies < <(cat artifacts/test-assemblies/*.txt)
 # Tests that write into the working folder write under artifacts/. Mono reads a drive letter as a
 # folder of the working folder, so "c:\" is made there.
 mkdir -p "artifacts/c:"
+# Performance Tests' data folder, which the program makes at its first start.
+mkdir -p "/usr/share/Agilent/Resolutions/Performance tests"
 (cd artifacts && mono "$runner" "${assemblies[@]}" --where "$EXCLUDE" --result=TestResult.xml --noheader)
 status=$?
 python3 - <<'PY' || exit 1
