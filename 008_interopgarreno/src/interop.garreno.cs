@@ -175,6 +175,24 @@ namespace interop.garreno {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(17)]
         void RestoreAperturePosition();
+
+        /// <summary>
+        /// Optics mode, a Microscope600Constants value: Transmission or Reflectance.
+        /// </summary>
+        [DispId(1)]
+        short TR_Mode {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set;
+        }
+
+        /// <summary>
+        /// IR array zoom, a Microscope600Constants value: LowMagnification or HighMagnification.
+        /// </summary>
+        [DispId(2)]
+        short IRArrayZoom {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set;
+        }
     }
 
     /// <summary>
@@ -235,6 +253,27 @@ namespace interop.garreno {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(17)]
         public virtual extern void RestoreAperturePosition();
+
+        [DispId(1)]
+        public virtual extern short TR_Mode {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set;
+        }
+
+        [DispId(2)]
+        public virtual extern short IRArrayZoom {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set;
+        }
+
+        public virtual extern event _IMicroscope600Events_OnScanEventHandler OnScan;
+        public virtual extern event _IMicroscope600Events_OnBackgroundEventHandler OnBackground;
+        public virtual extern event _IMicroscope600Events_OnSetupEventHandler OnSetup;
+        public virtual extern event _IMicroscope600Events_OnStopEventHandler OnStop;
+        public virtual extern event _IMicroscope600Events_OnImageCaptureEventHandler OnImageCapture;
+        public virtual extern event _IMicroscope600Events_OnTransmissionEventHandler OnTransmission;
+        public virtual extern event _IMicroscope600Events_OnReflectionEventHandler OnReflection;
+        public virtual extern event _IMicroscope600Events_OnSidePortMirrorMoveEventHandler OnSidePortMirrorMove;
     }
 
     /// <summary>
@@ -291,6 +330,27 @@ namespace interop.garreno {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(17)]
         public virtual extern void RestoreAperturePosition();
+
+        [DispId(1)]
+        public virtual extern short TR_Mode {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set;
+        }
+
+        [DispId(2)]
+        public virtual extern short IRArrayZoom {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set;
+        }
+
+        public virtual extern event _IMicroscope600Events_OnScanEventHandler OnScan;
+        public virtual extern event _IMicroscope600Events_OnBackgroundEventHandler OnBackground;
+        public virtual extern event _IMicroscope600Events_OnSetupEventHandler OnSetup;
+        public virtual extern event _IMicroscope600Events_OnStopEventHandler OnStop;
+        public virtual extern event _IMicroscope600Events_OnImageCaptureEventHandler OnImageCapture;
+        public virtual extern event _IMicroscope600Events_OnTransmissionEventHandler OnTransmission;
+        public virtual extern event _IMicroscope600Events_OnReflectionEventHandler OnReflection;
+        public virtual extern event _IMicroscope600Events_OnSidePortMirrorMoveEventHandler OnSidePortMirrorMove;
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ using Peltetec.FTIRPresentation.CommonLib;
 namespace Peltetec.FTIR.MethodEditorUI
 {
     public partial class SetupPageScanType : UnConvertedUserControl,
-                                               IMethodSubPageView
+                                               IMethodSubPageView, Common.MethodEditorInterfaces.IMakePageSummary
     {
         private readonly IScanResproService ResproService;
         private readonly Color _lvBackColor = SystemColors.Window;
@@ -84,11 +84,18 @@ namespace Peltetec.FTIR.MethodEditorUI
         public string GeneratePageSummary()
         {
             SummaryText St = MethodEditorPresenter._MethodEditorPresenter.SubPagesHandling.Summary;
-            int pageId = MEGlobalConstants.PAGEID_CONFIGURE;
-            string title = MethodEditorPresenter._MethodEditorPresenter.SubPagesHandling[MEGlobalConstants.PAGEID_CONFIGURE].title;
-            return St.FormatSummaryPageText(pageId, title,
-                                                     "Scan type report... etc",
-                                                     "etc");
+            int pageId = MEGlobalConstants.PAGEID_SCANTYPE;
+            string title = MethodEditorPresenter._MethodEditorPresenter.SubPagesHandling[MEGlobalConstants.PAGEID_SCANTYPE].title;
+            // One row for each processing step the scan runs to.
+            var steps = new System.Collections.Generic.List<string>();
+            foreach (ListViewItem item in ScanTypeLV.Items)
+            {
+                if (item.Checked)
+                {
+                    steps.Add(item.SubItems[0].Text + '|' + item.SubItems[1].Text);
+                }
+            }
+            return St.FormatSummaryPageText(pageId, title, steps.ToArray());
         }
 
         private void ScanTypeLvInit(String p1, String p2, String p3, bool isChecked)

@@ -16,7 +16,7 @@ namespace Peltetec.FTIR.FTIRPresentation
     using TalkToResPro;
     using FTIRConsts = TalkToResPro.FTIRConsts;
 
-    public class BackgroundPresenter : MethodEditorPresenterBase, IMakePageSummary
+    public class BackgroundPresenter : MethodEditorPresenterBase, IMakePageSummary, IUpdateSummaryPageHtml
     {
         private readonly IBackgroundView mBackgroundView;
         private readonly IScanResproService mResproService;
@@ -169,6 +169,11 @@ namespace Peltetec.FTIR.FTIRPresentation
                 saved = true;
             }
             return saved;
+        }
+
+        /// <summary>The page shows no summary of its own; its text goes into the summary pages.</summary>
+        public void UpdateSummaryText(string htmlCode)
+        {
         }
     }
 }

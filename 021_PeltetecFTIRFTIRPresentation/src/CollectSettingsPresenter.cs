@@ -20,7 +20,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 namespace Peltetec.FTIR.FTIRPresentation
 {
-    public class CollectSettingsPresenter : MethodEditorPresenterBase , IMakePageSummary
+    public class CollectSettingsPresenter : MethodEditorPresenterBase , IMakePageSummary, IUpdateSummaryPageHtml
     {
         /// <summary>
         /// Sent to the scan service on every FormLeave, and not editable on this page.
@@ -977,6 +977,11 @@ namespace Peltetec.FTIR.FTIRPresentation
                         "There is problem sending Dual ADC parameter to instrument: SendDualADCParamToInstrument() ", e);
                 }
             }
+        }
+
+        /// <summary>The page shows no summary of its own; its text goes into the summary pages.</summary>
+        public void UpdateSummaryText(string htmlCode)
+        {
         }
     }
 }

@@ -7,7 +7,6 @@ using Peltetec.FTIR.FTIRPresentation.Properties;
 using Peltetec.FTIR.ResproInterfaces;
 using Peltetec.FTIR.SpectrometerConfiguration;
 using Peltetec.FTIR.TalkToResPro;
-using Peltetec.FTIR.TalkToResPro.change.notifier;
 using Peltetec.FTIRPresentation.CommonLib;
 using VerifyUserWrapper;
 using FTIRConsts = Peltetec.FTIR.TalkToResPro.FTIRConsts;

@@ -2,21 +2,17 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Common;
 using NLog;
 using VerifyUserWrapper;
-using Peltetec.FTIR.CommonInfrastructure;
 using Peltetec.FTIR.FTIRPresentation.Properties;
-using Peltetec.FTIR.ImagingApplicationStartup;
 using Peltetec.FTIR.ResproInterfaces;
 using Agilent.Ftir.Imaging.CommonInfrastructure;
-using Agilent.Ftir.Imaging.ImagingData;
+using ImagingData;
 using Peltetec.FTIR.AccessoryRecognition;
 using Peltetec.FTIR.ApplicationDirectories;
 using Peltetec.FTIR.MethodBrowser;
 using Peltetec.FTIR.MethodEditorInterfaces;
 using Peltetec.FTIR.TalkToResPro;
-using Peltetec.FTIR.UserOutputMessages;
 
 namespace Peltetec.FTIR.FTIRPresentation
 {

@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using Agilent.Ftir.Imaging.CommonInfrastructure;
-using Agilent.Ftir.Imaging.ImageCaptureProcess;
-using FTIRPresentation;
-using FTIRPresentation.CommonLib;
 using Peltetec.FTIR.Common;
 using Peltetec.FTIR.Common.CommonLib;
 using Peltetec.FTIR.Common.MethodEditorInterfaces;
-using Peltetec.FTIR.Common.OpticsAndAccessoryService;
-using Peltetec.FTIR.CommonServices;
 using Peltetec.FTIR.FTIRPresentation.Properties;
 using Peltetec.FTIR.ResproInterfaces;
 using Peltetec.FTIRPresentation.CommonLib;
@@ -20,7 +15,7 @@ using Peltetec.FTIR.ApplicationDirectories;
 using System.Windows.Forms;
 using IO=System.IO;
 using NLog;
-using SpectConfigSettings;
+using static Peltetec.FTIR.SpectrometerConfiguration.SpectConfigSettings;
 
 
 namespace Peltetec.FTIR.FTIRPresentation
@@ -609,7 +604,7 @@ namespace Peltetec.FTIR.FTIRPresentation
 		{
 			if (mHighMagnification == HighMagMode.Unknown)
 			{
-				return null;
+				return string.Empty;
 			}
 			return mHighMagnification == HighMagMode.HighMagOn ? Resources.HiMagOn : Resources.HiMagOff;
 		}

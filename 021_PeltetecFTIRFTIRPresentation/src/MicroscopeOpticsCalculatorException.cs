@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
-using FTIRConstants;
 
 namespace Peltetec.FTIR.FTIRPresentation
 {

@@ -2,12 +2,12 @@ using System;
 using Peltetec.FTIR.FTIRPresentation;
 using Peltetec.FTIR.Common.MethodEditorInterfaces;
 using Peltetec.FTIR.ResproInterfaces;
-using Peltetec.FTIR.TalkToResPro.FTIRConsts;
+using FTIRConsts = Peltetec.FTIR.TalkToResPro.FTIRConsts;
 using Peltetec.FTIRPresentation.CommonLib;
 
 namespace Peltetec.FTIR.FTIRPresentation
 {
-    public class MultiScanPresenter : MethodEditorPresenterBase, IMakePageSummary
+    public class MultiScanPresenter : MethodEditorPresenterBase, IMakePageSummary, IUpdateSummaryPageHtml
     {
         private readonly IMultiScanView mMultiScanView;
         private readonly IScanResproService mScanService;
@@ -147,6 +147,11 @@ namespace Peltetec.FTIR.FTIRPresentation
             // converted for.
             mMultiScanView.InitialDelayTimeUnit = Unit;
             mMultiScanView.InitialDelay = time;
+        }
+
+        /// <summary>The page shows no summary of its own; its text goes into the summary pages.</summary>
+        public void UpdateSummaryText(string htmlCode)
+        {
         }
     }
 }

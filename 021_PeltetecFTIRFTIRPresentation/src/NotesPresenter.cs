@@ -1,6 +1,5 @@
 using Peltetec.FTIR.ResproInterfaces;
-using Peltetec.FTIR.TalkToResPro.FTIRConsts;
-using Peltetec.FTIR.ResproInterfaces.ScanUtils;
+using FTIRConsts = Peltetec.FTIR.TalkToResPro.FTIRConsts;
 
 namespace Peltetec.FTIR.FTIRPresentation
 {

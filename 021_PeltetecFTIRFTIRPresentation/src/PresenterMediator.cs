@@ -1,12 +1,10 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Peltetec.FTIR.FTPresenters;
+using System.Runtime.CompilerServices;
 
 namespace Peltetec.FTIR.FTIRPresentation
 {
   #region PresenterMediator
-
-  public delegate void ChangeDelegate<T>(T value);
 
   /// <summary>
   /// Raises a change to every subscriber except those declared on the caller's type, and only when
@@ -131,4 +129,100 @@ namespace Peltetec.FTIR.FTIRPresentation
     }
   }
   #endregion
+
+  /// <summary>
+  /// The one mediator the presenters share (Create gives the same instance to each). A page fires
+  /// a change through one of the fire methods; every other page that subscribed hears it, the
+  /// firing page's own type does not. While enabled is false (a page refresh) nothing fires.
+  /// </summary>
+  public class PresenterMediator
+  {
+    private static readonly PresenterMediator Instance = new PresenterMediator();
+
+    public static bool enabled = true;
+
+    private readonly StructMediatorEventHandler<bool> dualAdc = new StructMediatorEventHandler<bool>();
+    private readonly StructMediatorEventHandler<double> initialDelay = new StructMediatorEventHandler<double>();
+    private readonly StructMediatorEventHandler<bool> symmetry = new StructMediatorEventHandler<bool>();
+    private readonly MediatorEventHandler<string> resolution = new MediatorEventHandler<string>();
+    private readonly MediatorEventHandler<string> detector = new MediatorEventHandler<string>();
+    private readonly MediatorEventHandler<string> sampleAccessory = new MediatorEventHandler<string>();
+
+    private PresenterMediator()
+    {
+    }
+
+    public static PresenterMediator Create()
+    {
+      return Instance;
+    }
+
+    public event ChangeDelegate<bool> OnDualADCChanged
+    {
+      add { dualAdc.theEvent += value; }
+      remove { dualAdc.theEvent -= value; }
+    }
+
+    public event ChangeDelegate<double> OnInitialDelayChanged
+    {
+      add { initialDelay.theEvent += value; }
+      remove { initialDelay.theEvent -= value; }
+    }
+
+    public event ChangeDelegate<bool> OnSymmetryChanged
+    {
+      add { symmetry.theEvent += value; }
+      remove { symmetry.theEvent -= value; }
+    }
+
+    public event ChangeDelegate<string> OnResolutionChanged
+    {
+      add { resolution.theEvent += value; }
+      remove { resolution.theEvent -= value; }
+    }
+
+    public event ChangeDelegate<string> OnSampleAccessory
+    {
+      add { sampleAccessory.theEvent += value; }
+      remove { sampleAccessory.theEvent -= value; }
+    }
+
+    // Each fire method calls FireEvent directly and is never inlined, so FireEvent's frame 2 is
+    // the presenter that fired.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void DualADCChanged(bool value)
+    {
+      if (enabled) dualAdc.FireEvent(value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void InitialDelayChanged(double value)
+    {
+      if (enabled) initialDelay.FireEvent(value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void SymmetryChanged(bool value)
+    {
+      if (enabled) symmetry.FireEvent(value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void ResolutionChanged(string value)
+    {
+      if (enabled) resolution.FireEvent(value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void DetectorChanged(string value)
+    {
+      if (enabled) detector.FireEvent(value);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void SampleAccessoryChanged(string value)
+    {
+      if (enabled) sampleAccessory.FireEvent(value);
+    }
+  }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using PeltetecSidebar.Presenter;
 
 using Peltetec.FTIR.Common.MethodEditorInterfaces;
 using Peltetec.FTIRPresentation.CommonLib;

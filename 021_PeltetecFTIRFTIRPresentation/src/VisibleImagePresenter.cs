@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Peltetec.FTIR.ApplicationDirectories;
-using Peltetec.FTIR.TalkToResPro.FTIRConsts;
+using FTIRConsts = Peltetec.FTIR.TalkToResPro.FTIRConsts;
 using Peltetec.FTIR.Common;
 using Peltetec.FTIR.FTIRPresentation.Properties;
 using NLog;
@@ -95,10 +95,20 @@ namespace Peltetec.FTIR.FTIRPresentation
             get { return Peltetec.FTIR.TalkToResPro.FTIRConsts.HelpId.MicroscopeConfigurationPage; }
         }
 
+        private bool _docked;
+
         public string GeneratePageSummary() {return "not implimented yet";}
 
         public override void Dock(Panel dockPanel)
         {
+            // Docking the shown page again (SubPagesHandling.RefreshAll) only places it; the
+            // camera, stage and polling worker already run.
+            if (_docked)
+            {
+                base.Dock(dockPanel);
+                return;
+            }
+            _docked = true;
             // The capture object and microscope must exist before the mode is set and the preview
             // sized; the polling worker starts last so it reads a connected stage.
             MakeVisCaptureObject();
@@ -116,6 +126,7 @@ namespace Peltetec.FTIR.FTIRPresentation
 
         public override void UnDock()
         {
+            _docked = false;
             // Cancellation is only observed after the current sleep, so the worker may read the
             // stage once more after disconnect.
             _stagePositionBkgdWorker.CancelAsync();
@@ -125,6 +136,7 @@ namespace Peltetec.FTIR.FTIRPresentation
             if (_capture != null)
             {
                 _capture.ShutDown();
+                _capture = null;
             }
 
             base.UnDock();
@@ -428,20 +440,20 @@ namespace Peltetec.FTIR.FTIRPresentation
                 {
                     if (calibrationOptics.Mode.Equals(Properties.Resources.OpticsModeTransmission, StringComparison.OrdinalIgnoreCase))
                     {
-                        _garreNo.TR_Mode = (uint)Microscope600Constants.Transmission;
+                        _garreNo.TR_Mode = (short)interop.garreno.Microscope600Constants.Transmission;
                     }
                     else
                     {
-                        _garreNo.TR_Mode = (uint)Microscope600Constants.Reflectance;
+                        _garreNo.TR_Mode = (short)interop.garreno.Microscope600Constants.Reflectance;
                     }
 
                     if (calibrationOptics.HighMagnification.Equals(Resources.HiMagOn, StringComparison.OrdinalIgnoreCase))
                     {
-                        _garreNo.IRArrayZoom = (uint)Microscope600Constants.HighMagnification;
+                        _garreNo.IRArrayZoom = (short)interop.garreno.Microscope600Constants.HighMagnification;
                     }
                     else
                     {
-                        _garreNo.IRArrayZoom = (uint)Microscope600Constants.LowMagnification;
+                        _garreNo.IRArrayZoom = (short)interop.garreno.Microscope600Constants.LowMagnification;
                     }
                 }
             }

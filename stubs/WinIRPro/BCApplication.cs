@@ -29,6 +29,14 @@ namespace WinIRPro
             get { return Environment.GetEnvironmentVariable("WINIRPRO_INSTRUMENT") ?? "640 Vortex"; }
         }
 
+        /// <summary>
+        /// The host's current method file: new scans report it as their ScanFileName.
+        /// </summary>
+        public static string MethodFile
+        {
+            get { return Environment.GetEnvironmentVariable("WINIRPRO_METHOD"); }
+        }
+
         private static int _nextFile;
 
         /// <summary>

@@ -57,16 +57,23 @@ namespace WinIRPro
             _microscope = new MicroscopeParms(_values);
             _stingray = stingray ? new StingrayObj(_values) : null;
             SetDefaultMethod();
+            if (!string.IsNullOrEmpty(HostSettings.MethodFile)) ScanFileName = HostSettings.MethodFile;
         }
 
         /// <summary>
-        /// Clears every setting; counts start at 1, the accessory ID at 0, mosaic off.
+        /// Clears every setting; counts start at 1, the accessory ID at 0, speed 5 kHz, UDR 2,
+        /// resolution 4, gain ranging radius 0, mosaic off.
         /// </summary>
         public void SetDefaultMethod()
         {
             _values.Clear();
             Scans = BackgroundScans = InScanCoAddition = 1;
             SampleCompartmentAccessoryID = "0";
+            // The Method Editor shows these as numbers, so a new method starts with the host's usual ones.
+            Speed = "5KHZ";
+            GainRangeRadius = "0";
+            UnderSamplingRatio = "2";
+            Resolution = "4";
             if (_stingray != null)
             {
                 _stingray.IsMosaic = "No";

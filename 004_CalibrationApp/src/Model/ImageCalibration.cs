@@ -171,7 +171,7 @@ namespace CalibrationApp.Model
             catch (Exception coreEx)
             {
                 Logger.FatalException(string.Format("CalibrateUvAndIRImages(): Exception={0}", coreEx), coreEx);
-                logMsgs.AppendLine("Calculation of Scales and offsets: Not Done. EXCEPTION:\\n" + coreEx);
+                logMsgs.AppendLine("Calculation of Scales and offsets: Not Done. EXCEPTION:\n" + coreEx);
                 MessageBox.Show(logMsgs.ToString(), "Calibrate Vis and IR Images Exception", 
                     MessageBoxButton.OK, MessageBoxImage.Error);
             }

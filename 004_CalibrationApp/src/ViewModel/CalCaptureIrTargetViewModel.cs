@@ -329,8 +329,9 @@ namespace CalibrationApp.ViewModel
             _calibrationCompleted = false;
 
             // The setup scan is requested before either worker starts. If it throws, neither
-            // worker is started.
-            GARRENO.Scan(UmaScantype.UmaScantypeSetup);
+            // worker is started; without a microscope (debug mode) it is skipped.
+            if (GARRENO != null)
+                GARRENO.Scan(UmaScantype.UmaScantypeSetup);
             StartProgressBarThread();
             // Both workers run at the same time. The progress bar cycles on a timer and does not
             // measure the calibration.

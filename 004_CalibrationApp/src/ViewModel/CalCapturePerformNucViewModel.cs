@@ -197,22 +197,4 @@ namespace CalibrationApp.ViewModel
             }
         }
     }
-
-    /// <summary>
-    /// Internal class that is used when copying WINOV settings
-    /// </summary>
-    class WinovConfiguration
-    {
-        #region Properties
-        public int Compression { get; set; }
-        public int Grayscale { get; set; }
-        public int Height { get; set; }
-        public int HFlip { get; set; }
-        public int MicrosoftYuy2 { get; set; }
-        public int Quality { get; set; }
-        public int Source { get; set; }
-        public int VFlip { get; set; }
-        public int Width { get; set; }
-        #endregion Properties
-    }
 }

@@ -13,6 +13,7 @@ using System.Windows.Forms.Integration;
 using System.Windows.Input;
 using CalibrationApp.Resources;
 using Microsoft.Win32;
+using Peltetec.FTIR.Common;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using MessageBox = System.Windows.Forms.MessageBox;
 

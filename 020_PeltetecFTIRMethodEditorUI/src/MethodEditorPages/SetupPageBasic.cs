@@ -10,7 +10,7 @@ using Peltetec.FTIR.TalkToResPro;
 
 namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
 {
-    public partial class SetupPageBasic : UserControl, ICommonSettingsView, IMethodSubPageView
+    public partial class SetupPageBasic : UserControl, ICommonSettingsView, IMethodSubPageView, Common.MethodEditorInterfaces.IUpdateSummaryPageHtml
     {
         private delegate void StringDelegate(Control target, string parm);
 
@@ -451,6 +451,13 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
         private void PictureBox7Click(object sender, EventArgs e)
         {
             CommonSettingsPresenter.ShowNominalScanRangeView();
+        }
+
+        /// <summary>
+        /// The Basic page has no child pages, so there is no summary of its own to show.
+        /// </summary>
+        public void UpdateSummaryText(string htmlCode)
+        {
         }
 
         #region IMethodSubPageView Members

@@ -246,7 +246,13 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
 
         public string Speed {
             get { return speedCbo.Text.Replace(" kHz", "KHZ"); }
-            set { speedCbo.SelectedItem = value.Replace("KHZ", " kHz"); }
+            set
+            {
+                // A speed the list lacks keeps the current choice (as WinForms on Windows does; Mono
+                // would clear the selection and the speed label could not be worked out).
+                var item = value.Replace("KHZ", " kHz");
+                if (speedCbo.Items.Contains(item)) speedCbo.SelectedItem = item;
+            }
         }
 
         public string filterLabelText

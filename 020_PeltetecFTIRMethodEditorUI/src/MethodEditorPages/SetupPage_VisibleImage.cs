@@ -6,7 +6,7 @@ using Peltetec.FTIR.ResproInterfaces;
 
 namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
 {
-    public partial class SetupPage_VisibleImage : UserControl, IVisibleImageView, IMethodSubPageView
+    public partial class SetupPage_VisibleImage : UserControl, IVisibleImageView, IMethodSubPageView, Common.MethodEditorInterfaces.IUpdateSummaryPageHtml
     {
         private const int VisibleImageWidthPixels = 650;
         private const int VisibleImageHeightPixels = 500;
@@ -162,6 +162,13 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
         {
             get { return (CapturedImageControl.ImageHeaderLabel); }
             set { CapturedImageControl.ImageHeaderLabel = value; }
+        }
+
+        /// <summary>
+        /// The visible-image page has no child pages, so there is no summary of its own to show.
+        /// </summary>
+        public void UpdateSummaryText(string htmlCode)
+        {
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using FTIRConstants;
 using WinIRPro;
 
 namespace PreCollectApp.View {

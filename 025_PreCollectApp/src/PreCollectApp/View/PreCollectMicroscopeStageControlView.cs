@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using PreCollectApp.PreCollectModel;
+using Peltetec.FTIR.FTIRPresentation;
 
 namespace PreCollectApp.View
 {
@@ -21,8 +22,8 @@ namespace PreCollectApp.View
         public void Configure(MicroscopeStageControl stageControl)
         {
             _stageControl = stageControl;
-            // Starts the step at 1; the delta box only replaces it once its value changes.
-            SetXyZdelta(1);
+            // Starts the step at the delta box's value; the box replaces it whenever it changes.
+            SetXyZdelta((double)StageDeltaNumericUpDown.Value);
             _stageControl.PropertyChanged += StageControlOnPropertyChanged;
         }
 
