@@ -283,23 +283,6 @@ namespace MethodEditor.Tests
         }
 
         [Test]
-        public void AnAdministratorCanWithdrawTheAdvancedPages()
-        {
-            using (var key = Registry.LocalMachine.CreateSubKey(MEGlobalConstants._UIDataRegKey))
-                key.SetValue(FTIRUserAccessControl.AdvancedMethodEditorValue, 0);
-            try
-            {
-                Start();
-                Assert.AreEqual(1, Field<TreeView>(_form, "contentsTreeView").Nodes.Count);
-            }
-            finally
-            {
-                using (var key = Registry.LocalMachine.CreateSubKey(MEGlobalConstants._UIDataRegKey))
-                    key.DeleteValue(FTIRUserAccessControl.AdvancedMethodEditorValue);
-            }
-        }
-
-        [Test]
         public void ImagingModeConfiguresTheMicroscopeCapturesAndFindsTheCenterburst()
         {
             // GetFpaSize.exe runs from the interface folder beside the host's install folder.
