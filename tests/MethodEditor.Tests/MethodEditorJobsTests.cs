@@ -67,9 +67,14 @@ namespace MethodEditor.Tests
         [TearDown]
         public void CloseForm()
         {
-            if (_form != null && !_form.IsDisposed) _form.Close();
+            // Closing resizes the pages; a late resize of the visible image page may still ask
+            // something, so prompts are answered until the events have run.
+            AnsweringPrompts(() =>
+            {
+                if (_form != null && !_form.IsDisposed) _form.Close();
+                Application.DoEvents();
+            });
             _form = null;
-            Application.DoEvents();
         }
 
         /// <summary>
