@@ -12,62 +12,19 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
     /// The spectrometer Configure page: source, detector, beam splitter and path, attenuator,
     /// apertures and, in standard mode, the microscope controls.
     /// </summary>
-    public class SetupPageConfigure : UserControl, IConfigureView, IMethodSubPageView, IUpdateSummaryPageHtml
+    public partial class SetupPageConfigure : UserControl, IConfigureView, IMethodSubPageView, IUpdateSummaryPageHtml
     {
         public readonly ConfigurePresenter ConfigurePresenter;
 
-        private readonly ComboBox _irSource = PageLayout.NewList();
-        private readonly CheckBox _highSourcePower = new CheckBox { Text = "High source power" };
-        private readonly ComboBox _detector = PageLayout.NewList();
-        private readonly ComboBox _beamSplitter = PageLayout.NewList();
-        private readonly ComboBox _beamPath = PageLayout.NewList();
-        private readonly ComboBox _attenuator = PageLayout.NewList();
-        private readonly CheckBox _polystyrene = new CheckBox();
-        private readonly CheckBox _usingSourceAperture = new CheckBox { Text = "Use source aperture" };
-        private readonly ComboBox _sourceAperture = PageLayout.NewList();
-        private readonly ComboBox _ramanAperture = PageLayout.NewList();
-        private readonly CheckBox _matchAperture = new CheckBox { Text = "Match aperture to resolution" };
-        private readonly ComboBox _opticsMode = PageLayout.NewList();
-        private readonly ComboBox _microscopeDetector = PageLayout.NewList();
-        private readonly CheckBox _passThrough = new CheckBox { Text = "Pass through" };
-        private readonly CheckBox _autoCapture = new CheckBox { Text = "Auto capture image" };
-        private readonly TextBox _sidePort = new TextBox();
-        private readonly Label _irSourceLabel, _detectorLabel, _beamSplitterLabel, _beamPathLabel, _attenuatorLabel,
-                               _polystyreneLabel, _sourcePowerLabel, _opticsModeLabel, _microscopeDetectorLabel;
-        private readonly GroupBox _instrumentGroup, _apertureGroup, _microscopeGroup;
-
         public SetupPageConfigure(IScanResproService scanService, bool imagingMode)
         {
-            Name = "SetupPageConfigure";
-            var instrument = PageLayout.NewRows();
-            _irSourceLabel = PageLayout.AddRow(instrument, "IR source:", _irSource);
-            _sourcePowerLabel = PageLayout.AddRow(instrument, "Source power:", _highSourcePower);
-            _detectorLabel = PageLayout.AddRow(instrument, "Detector:", _detector);
-            _beamSplitterLabel = PageLayout.AddRow(instrument, "Beam splitter:", _beamSplitter);
-            _beamPathLabel = PageLayout.AddRow(instrument, "Beam path:", _beamPath);
-            _polystyreneLabel = PageLayout.AddRow(instrument, "Insert polystyrene sample:", _polystyrene);
-            _instrumentGroup = PageLayout.AddGroup(this, Resources.SetupDlg_page_Config_InstConfig, instrument);
-
-            var apertures = PageLayout.NewRows();
-            PageLayout.AddWide(apertures, _usingSourceAperture);
-            PageLayout.AddRow(apertures, "Source aperture:", _sourceAperture);
-            PageLayout.AddRow(apertures, "Raman emission aperture:", _ramanAperture);
-            _attenuatorLabel = PageLayout.AddRow(apertures, "Beam attenuator:", _attenuator);
-            PageLayout.AddWide(apertures, _matchAperture);
-            _apertureGroup = PageLayout.AddGroup(this, Resources.SetupDlg_page_Config_ApertAtten, apertures);
-
-            var microscope = PageLayout.NewRows();
-            _opticsModeLabel = PageLayout.AddRow(microscope, "Optics mode:", _opticsMode);
-            _microscopeDetectorLabel = PageLayout.AddRow(microscope, "Detector position:", _microscopeDetector);
-            PageLayout.AddRow(microscope, "Side port:", _sidePort);
-            PageLayout.AddWide(microscope, _passThrough);
-            PageLayout.AddWide(microscope, _autoCapture);
-            _microscopeGroup = PageLayout.AddGroup(this, Resources.SetupDlg_page_Config_Microscope, microscope);
-            _opticsMode.Items.AddRange(new object[] { "Transmission", "Reflectance" });
-            _microscopeDetector.Items.AddRange(new object[] { "Detector 1", "Detector 2" });
+            InitializeComponent();
+            _instrumentGroup.Text = Resources.SetupDlg_page_Config_InstConfig;
+            _apertureGroup.Text = Resources.SetupDlg_page_Config_ApertAtten;
+            _microscopeGroup.Text = Resources.SetupDlg_page_Config_Microscope;
             // Imaging mode drives the microscope from its own configuration page.
             _microscopeGroup.Visible = !imagingMode;
-            PageLayout.AddHeader(this, Resources.SetupDlg_page_Basic_SpecConfig);
+            _header.headerText = Resources.SetupDlg_page_Basic_SpecConfig;
 
             ConfigurePresenter = new ConfigurePresenter(this, scanService, this, TalkToResPro.TalkToResProFactory.talkToResPro);
             _irSource.SelectedIndexChanged += (s, e) => ConfigurePresenter.IrSourceChanged();

@@ -12,43 +12,15 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
     /// The imaging microscope configuration page: objectives, mode and high magnification, the FPA
     /// size and fields of view, the calibration status and the buttons that start CalibrationApp.exe.
     /// </summary>
-    public class SetupPage_MicroConfig : UserControl, IMicroscopeConfigView, IMethodSubPageView, IUpdateSummaryPageHtml
+    public partial class SetupPage_MicroConfig : UserControl, IMicroscopeConfigView, IMethodSubPageView, IUpdateSummaryPageHtml
     {
         public readonly MicroScopeConfigPresenter microScopeConfigPresenter;
 
-        private readonly ComboBox _visibleObjective = PageLayout.NewList();
-        private readonly ComboBox _irObjective = PageLayout.NewList();
-        private readonly ComboBox _mode = PageLayout.NewList();
-        private readonly ComboBox _hiMagnification = PageLayout.NewList();
-        private readonly Label _fpaSize = new Label { AutoSize = true };
-        private readonly Label _visFieldOfView = new Label { AutoSize = true };
-        private readonly Label _irFieldOfView = new Label { AutoSize = true };
-        private readonly Label _irPixelSize = new Label { AutoSize = true };
-        private readonly Label _calibrationStatus = new Label { AutoSize = true };
-        private readonly Button _calibrate = new Button { Text = "Calibrate...", AutoSize = true };
-        private readonly Button _manualCalibrate = new Button { Text = "Manual calibration...", AutoSize = true };
-        private readonly Label _visibleObjectiveLabel, _irObjectiveLabel, _modeLabel, _hiMagnificationLabel, _fpaLabel;
-
         public SetupPage_MicroConfig(IScanResproService scanService, LancerFpaConfig lancerFpaConfig)
         {
-            Name = "SetupPage_MicroConfig";
-            var optics = PageLayout.NewRows();
-            _visibleObjectiveLabel = PageLayout.AddRow(optics, "Visible objective:", _visibleObjective);
-            _irObjectiveLabel = PageLayout.AddRow(optics, "IR objective:", _irObjective);
-            _modeLabel = PageLayout.AddRow(optics, "Mode:", _mode);
-            _hiMagnificationLabel = PageLayout.AddRow(optics, "High magnification:", _hiMagnification);
-            _fpaLabel = PageLayout.AddRow(optics, "FPA size:", _fpaSize);
-            PageLayout.AddWide(optics, _visFieldOfView);
-            PageLayout.AddWide(optics, _irFieldOfView);
-            PageLayout.AddWide(optics, _irPixelSize);
-            PageLayout.AddGroup(this, Resources.SetupDlg_page_Config_Microscope, optics);
-
-            var calibration = PageLayout.NewRows();
-            PageLayout.AddWide(calibration, _calibrationStatus);
-            PageLayout.AddRow(calibration, "", _calibrate);
-            PageLayout.AddRow(calibration, "", _manualCalibrate);
-            PageLayout.AddGroup(this, "Calibration", calibration);
-            PageLayout.AddHeader(this, Resources.MicroscopeConfiguration);
+            InitializeComponent();
+            _opticsGroup.Text = Resources.SetupDlg_page_Config_Microscope;
+            _header.headerText = Resources.MicroscopeConfiguration;
 
             microScopeConfigPresenter = new MicroScopeConfigPresenter(this, scanService, this, lancerFpaConfig);
             microScopeConfigPresenter.InitializeVisObjectiveCombo(_visibleObjective);
