@@ -20,7 +20,8 @@ mapfile -t assemblies < <(cat artifacts/test-assemblies/*.txt)
 mkdir -p "artifacts/c:"
 # Performance Tests' data folder, which the program makes at its first start.
 mkdir -p "/usr/share/Agilent/Resolutions/Performance tests"
-(cd artifacts && mono "$runner" "${assemblies[@]}" --where "$EXCLUDE" --result=TestResult.xml --noheader)
+# One assembly at a time: several programs' tests share the same data folders and registry keys.
+(cd artifacts && mono "$runner" "${assemblies[@]}" --agents=1 --where "$EXCLUDE" --result=TestResult.xml --noheader)
 status=$?
 python3 - <<'PY' || exit 1
 import xml.etree.ElementTree as ET
