@@ -4,6 +4,7 @@
 // comes from the setting LANCER_CONTROL_FPA_SIZE ("128" or "128x64"; 128 when unset), the one the
 // Lancer Control stand-in reads.
 using System;
+using interop.LancerControlLib;
 using Microsoft.Win32;
 
 namespace GetFpaSize
@@ -19,7 +20,7 @@ namespace GetFpaSize
         private static int Main()
         {
             int sizeX, sizeY;
-            var errorCode = TryParseSize(Environment.GetEnvironmentVariable("LANCER_CONTROL_FPA_SIZE"), out sizeX, out sizeY)
+            var errorCode = FpaSizeSetting.TryRead(out sizeX, out sizeY)
                 ? Success
                 : CouldNotTalkToCameraInterface;
             // The helper is a 32-bit program on Windows, whose key a 64-bit reader finds under Wow6432Node.
@@ -41,36 +42,6 @@ namespace GetFpaSize
                 return CouldNotWriteToRegistry;
             }
             return errorCode;
-        }
-
-        /// <summary>
-        /// "128" gives 128 x 128, "128x64" gives 128 x 64; null or empty gives the default 128 x 128.
-        /// </summary>
-        internal static bool TryParseSize(string setting, out int sizeX, out int sizeY)
-        {
-            sizeX = sizeY = 0;
-            if (string.IsNullOrWhiteSpace(setting))
-            {
-                sizeX = sizeY = 128;
-                return true;
-            }
-            var parts = setting.ToLowerInvariant().Split('x');
-            if (parts.Length > 2 || !int.TryParse(parts[0].Trim(), out sizeX) || sizeX <= 0)
-            {
-                sizeX = 0;
-                return false;
-            }
-            if (parts.Length == 1)
-            {
-                sizeY = sizeX;
-                return true;
-            }
-            if (int.TryParse(parts[1].Trim(), out sizeY) && sizeY > 0)
-            {
-                return true;
-            }
-            sizeX = sizeY = 0;
-            return false;
         }
     }
 }

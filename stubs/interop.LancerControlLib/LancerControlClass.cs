@@ -14,10 +14,6 @@ namespace interop.LancerControlLib
     {
         public const string ImageVariable = "LANCER_CONTROL_IMAGE";
 
-        public const string FpaSizeVariable = "LANCER_CONTROL_FPA_SIZE";
-
-        private const int DefaultFpaSize = 128;
-
         private double _tileSizeHorizontal;
 
         private double _offsetHorizontalUp;
@@ -120,14 +116,12 @@ namespace interop.LancerControlLib
 
         private static int[] ReadFpaSize()
         {
-            string setting = Environment.GetEnvironmentVariable(FpaSizeVariable);
-            if (string.IsNullOrEmpty(setting))
+            int x, y;
+            if (!FpaSizeSetting.TryRead(out x, out y))
             {
-                return new[] { DefaultFpaSize, DefaultFpaSize };
+                throw new FormatException(FpaSizeSetting.Variable + " is not a size such as 128 or 128x64");
             }
-            string[] parts = setting.ToLowerInvariant().Split('x');
-            int x = int.Parse(parts[0].Trim());
-            return new[] { x, parts.Length > 1 ? int.Parse(parts[1].Trim()) : x };
+            return new[] { x, y };
         }
 
         private Bitmap GrabFrame()
