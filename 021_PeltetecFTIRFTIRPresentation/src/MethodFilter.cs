@@ -9,7 +9,8 @@ namespace Peltetec.FTIR.FTIRPresentation
     /// Decides whether a saved method (.clm: lines of "name TAB value", the name possibly
     /// qualified, as in "Scan.Detector") suits the installed hardware: the method's sample
     /// compartment accessory and beam splitter must be the installed ones, and its detector one of
-    /// the installed detectors. A setting the method leaves empty, or the hardware does not report,
+    /// the installed detectors, named or, as the Configure page saves it, by a position that holds
+    /// one ("INT2"). A setting the method leaves empty, or the hardware does not report,
     /// does not count against it; nor does an unreadable file.
     /// </summary>
     public class MethodFilter
@@ -32,10 +33,29 @@ namespace Peltetec.FTIR.FTIRPresentation
             {
                 return true;
             }
+            string detector;
+            if (settings.TryGetValue("Detector", out detector) && !IsNone(DetectorAt(detector.Trim())))
+                settings["Detector"] = DetectorAt(detector.Trim());
             return Matches(settings, "SampleCompartmentAccessory", _hardware.SampleCompartmentAccessory)
                    && Matches(settings, "BeamSplitter", _hardware.BeamSplitter)
                    && Matches(settings, "Detector", _hardware.DetectorInternal1, _hardware.DetectorInternal2,
-                              _hardware.DetectorExternal1, _hardware.DetectorExternal2);
+                              _hardware.DetectorExternal1, _hardware.DetectorExternal2, _hardware.SampleCompartmentDetector);
+        }
+
+        /// <summary>
+        /// The installed detector at a position of SpectConfigSettings' list; null for a name.
+        /// </summary>
+        private string DetectorAt(string position)
+        {
+            switch (position.ToUpperInvariant())
+            {
+                case "INT1": return _hardware.DetectorInternal1;
+                case "INT2": return _hardware.DetectorInternal2;
+                case "SAM": return _hardware.SampleCompartmentDetector;
+                case "EXT1": return _hardware.DetectorExternal1;
+                case "EXT2": return _hardware.DetectorExternal2;
+                default: return null;
+            }
         }
 
         private static bool Matches(Dictionary<string, string> settings, string name, params string[] installed)

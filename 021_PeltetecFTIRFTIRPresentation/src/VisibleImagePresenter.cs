@@ -347,7 +347,9 @@ namespace Peltetec.FTIR.FTIRPresentation
                 Image i;
                 // Copies the bitmap and disposes the file-backed one so the file is not held
                 // locked for the next capture.
-                using (Bitmap b = new Bitmap(fileName))
+                // Read through a stream: GDI+ under Mono opens a file name with backslashes literally.
+                using (Stream s = File.OpenRead(fileName))
+                using (Bitmap b = new Bitmap(s))
                 {
                     i = new Bitmap(b);
                 }

@@ -67,6 +67,14 @@ namespace FTIRPresentation.Tests
         }
 
         [Test]
+        public void DetectorSavedAsAPositionMatchesWhenThatPositionHoldsAnInstalledDetector()
+        {
+            var hardware = new Hardware { Detector1 = "DTGS", Detector2 = "MCT" };
+            Assert.IsTrue(Matches(hardware, "Scan.Detector\tINT2"));
+            Assert.IsFalse(Matches(hardware, "Scan.Detector\tEXT1"));
+        }
+
+        [Test]
         public void SettingsTheMethodOrTheHardwareLeavesOpenDoNotCountAgainstIt()
         {
             Assert.IsTrue(Matches(new Hardware { Accessory = "ATR" }, "SampleCompartmentAccessory\tNone", "Comment\tno hardware named"));

@@ -39,6 +39,8 @@ namespace MethodEditor.Tests
             CopyAll(Path.Combine(output, "ImagingEnhancement"), DataDirectories.ImagingEnhancementFolder);
 
             var root = Path.Combine(Path.GetTempPath(), "MethodEditorTests");
+            // Nothing left by an earlier run is read.
+            if (Directory.Exists(root)) Directory.Delete(root, true);
             _experiments = Path.Combine(root, "Experiments");
             Directory.CreateDirectory(_experiments);
             MEGlobalConstants.SetExperimentsDir(_experiments);
