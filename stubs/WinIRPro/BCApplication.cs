@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Interop.VORTEXHARDWARELib;
 
 namespace WinIRPro
 {
@@ -27,6 +28,20 @@ namespace WinIRPro
         public static string Instrument
         {
             get { return Environment.GetEnvironmentVariable("WINIRPRO_INSTRUMENT") ?? "640 Vortex"; }
+        }
+
+        /// <summary>
+        /// The serial number the instrument's electronics report, as the host stamps it on the
+        /// spectra it collects.
+        /// </summary>
+        public static string SerialNumber
+        {
+            get
+            {
+                var versionNumbers = new VERSION_NUMBERS();
+                new HardwareConfigClass().GetVersioNumbers(ref versionNumbers);
+                return new string(versionNumbers.SerialNumberValue.Select(c => (char)c).ToArray());
+            }
         }
 
         /// <summary>

@@ -47,16 +47,20 @@ namespace WinIRPro
         private readonly List<SpectrumObject> _spectra = new List<SpectrumObject>();
         private readonly List<SpectrumObject> _selected = new List<SpectrumObject>();
         private readonly Documents _owner;
+        private string _path;
         private int _nextId = 1;
         private string _error = "";
 
-        internal BCStdDoc(string name, Documents owner)
+        internal BCStdDoc(string path, Documents owner)
         {
-            Name = name;
+            _path = path;
             _owner = owner;
         }
 
-        public string Name { get; private set; }
+        /// <summary>
+        /// The document's file name, without its folder.
+        /// </summary>
+        public string Name { get { return Path.GetFileName(_path.Replace('\\', '/')); } }
 
         /// <summary>
         /// The scan the document collects with (set by SetScan or by opening a method file).
@@ -184,7 +188,7 @@ namespace WinIRPro
         /// </summary>
         public void Save(object fileName, object overwrite)
         {
-            var path = string.IsNullOrEmpty(fileName as string) ? Name : (string)fileName;
+            var path = string.IsNullOrEmpty(fileName as string) ? _path : (string)fileName;
             if (!Convert.ToBoolean(overwrite) && File.Exists(path))
                 throw new IOException("File exists: " + path);
             var lines = new List<string> { DocumentHeader };
@@ -196,7 +200,7 @@ namespace WinIRPro
                 lines.Add("Data\t" + string.Join(" ", s.Data.Values.Select(v => v.ToString("R", CultureInfo.InvariantCulture))));
             }
             File.WriteAllLines(path, lines);
-            Name = path;
+            _path = path;
         }
 
         public void CloseDoc(int saveChanges, string fileName)
@@ -236,6 +240,7 @@ namespace WinIRPro
                 spectrum._Identifier = _nextId++;
                 spectrum.Properties["Time"] = DateTime.Now.ToString(CultureInfo.InvariantCulture);
                 spectrum.Properties["Spectrometer Model"] = HostSettings.Instrument;
+                spectrum.Properties["Spectrometer Serial Number"] = HostSettings.SerialNumber;
                 spectrum.Properties["RES"] = scan.Resolution;
                 spectrum.Properties["UDR"] = scan.UnderSamplingRatio;
                 var compute = scan.Operations("Compute") as ICompute;

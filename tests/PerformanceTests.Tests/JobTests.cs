@@ -108,6 +108,8 @@ namespace PerformanceTests.Tests
             Assert.IsTrue(File.Exists(Path.Combine(mResults, "PerformanceTestReport.pdf")));
             var html = File.ReadAllText(Path.Combine(mResults, "PerformanceTestReport.html"));
             StringAssert.Contains(m.mEnergyTestShort.BaseReport.ReportTitle, html);
+            // The header's serial number is the one the host stamps on its spectra from the instrument.
+            StringAssert.Contains("VORTEX0001", html);
             Assert.IsTrue(File.Exists(Path.Combine(mResults, "EnergyTestShort.bsp")));
         }
 
@@ -122,6 +124,7 @@ namespace PerformanceTests.Tests
             Run(m, m.mASTMTest);
             var html = File.ReadAllText(Path.Combine(mResults, "PerformanceTestReport.html"));
             StringAssert.Contains(m.mASTMTest.BaseReport.ReportTitle, html);
+            StringAssert.Contains("Reference: " + DataDirectories.ASTMValidationFolder + "\\ASTMReference.bsp<", html);
             Assert.AreEqual("Pass", m.mASTMTest.ReportPassed.ToString());
         }
 
