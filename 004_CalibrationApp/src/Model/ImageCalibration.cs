@@ -27,8 +27,8 @@ namespace CalibrationApp.Model
                _visIrCalData = _calData.ReadCalibration(_calOptics);
                _visirCalibration = new VisIrCalibration.VisIrCalibrationWrapper();
                // The stage alignment sizes and offsets saved by CalibrateUvAndIrImages are copied
-               // from this cache, so a caller must fill it before calibrating.
-               VisIrCalDataCache = default(VisIrCalibrationData);
+               // from this cache, so it starts as the stored record until the target pages fill it.
+               VisIrCalDataCache = _visIrCalData;
                 _irPixelSize = Convert.ToDouble(_calOptics.IRPixelSize);
                 _visPixelSize =Convert.ToDouble(_calOptics.VisPixelSize);
                 VisIrPassedFailed = false;
@@ -158,6 +158,8 @@ namespace CalibrationApp.Model
                         // The file is written only when the calculation passed and the operator
                         // answered Yes.
                         _calData.WriteCalibration(_visIrCalData, _calOptics);
+                        // The cache follows the written record, so WriteStageCalibrations keeps it.
+                        VisIrCalDataCache = _visIrCalData;
                     }
                 }
                 else
@@ -175,6 +177,15 @@ namespace CalibrationApp.Model
                 MessageBox.Show(logMsgs.ToString(), "Calibrate Vis and IR Images Exception", 
                     MessageBoxButton.OK, MessageBoxImage.Error);
             }
+        }
+
+        /// <summary>
+        /// Writes the record in VisIrCalDataCache: the stored Vis/IR values (or those written on the
+        /// IR image page) with the stage alignment values the target pages put there.
+        /// </summary>
+        public void WriteStageCalibrations()
+        {
+            _calData.WriteCalibration(VisIrCalDataCache, _calOptics);
         }
 
         /// <summary>

@@ -212,7 +212,11 @@ namespace CalibrationApp.ViewModel
                 }
                 else
                 {
-                    // No more pages, so finish the wizard.
+                    // No more pages, so finish the wizard. Finish on the IR target page means both
+                    // stage results were accepted; ATR has no target pages, manual mode may skip
+                    // them.
+                    if (!CmdLineParser.IsATRMode && !CmdLineParser.IsManualMode)
+                        _calibration.WriteStageCalibrations();
                     OnRequestClose();
                 }
             }
