@@ -183,7 +183,7 @@ namespace WinIRPro
         public int ErrorNumber() { return _error.Length == 0 ? 0 : 1; }
 
         /// <summary>
-        /// Writes the document; a null or empty name keeps the document's own name, another name
+        /// Writes the document; a null or empty name keeps the document's own file, another name
         /// renames it. With overwrite false an existing file is an error.
         /// </summary>
         public void Save(object fileName, object overwrite)

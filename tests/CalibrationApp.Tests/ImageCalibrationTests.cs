@@ -1,52 +1,17 @@
-using System.Collections.Generic;
-using System.IO;
 using Agilent.Ftir.Imaging.CommonInfrastructure;
 using CalibrationApp.Model;
 using ImagingData;
+using ImagingData.Tests;
 using NUnit.Framework;
-using Peltetec.FTIR.ApplicationDirectories;
 
 namespace CalibrationApp.Tests
 {
     /// <summary>
-    /// ImageCalibration's file side (no message box): the test starts from the files 018 ships in
-    /// the ImagingEnhancement data folder, and the files found there before are put back afterwards.
+    /// ImageCalibration's file side (no message box), on the calibration files 018 ships.
     /// </summary>
     [TestFixture]
-    public class ImageCalibrationTests
+    public class ImageCalibrationTests : ImagingEnhancementFiles
     {
-        private static readonly string[] Names = { "VisIrCalibration.xml", "VisIrCalibrationOptics.xml" };
-        private readonly Dictionary<string, string> _saved = new Dictionary<string, string>();
-
-        private static string InFolder(string name)
-        {
-            return DataDirectories.ImagingEnhancementFolder + "\\" + name;
-        }
-
-        [SetUp]
-        public void SetUp()
-        {
-            Directory.CreateDirectory(DataDirectories.ImagingEnhancementFolder);
-            foreach (string name in Names)
-            {
-                if (File.Exists(InFolder(name)) && !_saved.ContainsKey(name))
-                    _saved[name] = File.ReadAllText(InFolder(name));
-                File.Copy(Path.Combine(TestContext.CurrentContext.TestDirectory, "data", name), InFolder(name), true);
-            }
-        }
-
-        [TearDown]
-        public void TearDown()
-        {
-            foreach (string name in Names)
-            {
-                if (_saved.ContainsKey(name))
-                    File.WriteAllText(InFolder(name), _saved[name]);
-                else
-                    File.Delete(InFolder(name));
-            }
-        }
-
         [Test]
         public void StoredStageValuesSurviveUntilTheTargetPagesWriteNewOnes()
         {
