@@ -34,8 +34,12 @@ namespace Peltetec.FTIR.FTIRPresentation
                 return true;
             }
             string detector;
-            if (settings.TryGetValue("Detector", out detector) && !IsNone(DetectorAt(detector.Trim())))
-                settings["Detector"] = DetectorAt(detector.Trim());
+            if (settings.TryGetValue("Detector", out detector))
+            {
+                string installed = DetectorAt(detector.Trim());
+                if (!IsNone(installed))
+                    settings["Detector"] = installed;
+            }
             return Matches(settings, "SampleCompartmentAccessory", _hardware.SampleCompartmentAccessory)
                    && Matches(settings, "BeamSplitter", _hardware.BeamSplitter)
                    && Matches(settings, "Detector", _hardware.DetectorInternal1, _hardware.DetectorInternal2,
