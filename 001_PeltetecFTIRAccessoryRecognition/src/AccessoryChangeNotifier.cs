@@ -86,6 +86,7 @@ namespace Peltetec.FTIR.AccessoryRecognition
 				{
 					lookingForNewHardware = true;
 					mNotifierThread = new Thread(LookForVortexChangesPollingThreadEntryPoint);
+					mNotifierThread.IsBackground = true;
 					mNotifierThread.Start();
 				}
 			}
