@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows;
@@ -106,7 +107,7 @@ namespace CalibrationApp.Model
                  Logger.Info("CalibrateUvAndIRImages-->CalculateVisIrCalibration: Calculating offsets.....");
            
                 // Convert the double from the text file to use in the calibration.
-                _visirCalibration.CorrelationLimit = Double.Parse(ReadCorrelationLimitFile());
+                _visirCalibration.CorrelationLimit = Double.Parse(ReadCorrelationLimitFile(), CultureInfo.InvariantCulture);
 
                 // Perform the VIS to IR calibration.
                 bool retVal = _visirCalibration.CalculateVisIrCalibration(
