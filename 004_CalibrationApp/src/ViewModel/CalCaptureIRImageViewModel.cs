@@ -404,17 +404,16 @@ namespace CalibrationApp.ViewModel
         /// <summary>
         /// Reports an error if the capture object is null.
         /// </summary>
-        /// <returns>always true.</returns>
+        /// <returns>true if the capture object exists.</returns>
         private bool CaptureIsOk()
         {
-            // A missing capture object is logged and shown each time this check runs, and the
-            // method still returns true.
+            // A missing capture object is logged each time this check runs, and the method
+            // returns false. The Capture click path shows the error box itself.
             if (_irCapture == null)
             {
                 logger.Error(Strings.CalWizard_Err_IRSaveToBitMapFailed);
-                MessageBox.Show(Strings.CalWizard_Err_IRSaveToBitMapFailed, Strings.CalWizard_Title, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            return true;
+            return _irCapture != null;
         }
 
         #endregion //  Methods
