@@ -287,10 +287,13 @@ namespace CalibrationApp.ViewModel
             _irTargetImage.Update();
 
             // save the IR Stage data in the ImageCalibraion for later use
-            _imageCalibration.VisIrCalDataCache.IrStageHorizontalAlignmentSize = _tileSizeHorizontal;
-            _imageCalibration.VisIrCalDataCache.IrStageHorizontalAlignmentOffset = _offsetHorizontalUp;
-            _imageCalibration.VisIrCalDataCache.IrStageVerticalAlignmentSize = _tileSizeVertical;
-            _imageCalibration.VisIrCalDataCache.IrStageVerticalAlignmentOffset = _offsetVerticalRight;
+            if (_calibrationIsValid)
+            {
+                _imageCalibration.VisIrCalDataCache.IrStageHorizontalAlignmentSize = _tileSizeHorizontal;
+                _imageCalibration.VisIrCalDataCache.IrStageHorizontalAlignmentOffset = _offsetHorizontalUp;
+                _imageCalibration.VisIrCalDataCache.IrStageVerticalAlignmentSize = _tileSizeVertical;
+                _imageCalibration.VisIrCalDataCache.IrStageVerticalAlignmentOffset = _offsetVerticalRight;
+            }
 
             // Ends the loop in DoProgressBarWork, which then resets the bar to 0.
             _calibrationCompleted = true;
@@ -421,6 +424,7 @@ namespace CalibrationApp.ViewModel
         {
             // With no Lancer object the worker ends without touching the results, and the
             // completed handler still runs.
+            _calibrationIsValid = false;
             if (_lancer != null)
             {
                 try
