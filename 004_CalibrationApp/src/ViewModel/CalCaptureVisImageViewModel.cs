@@ -285,7 +285,7 @@ namespace CalibrationApp.ViewModel
 
         private void CopyResproWinovSettings()
         {
-            // Null means the key is missing or a value had the wrong type. Nothing is written
+            // Null means the key is missing or a value was missing or had the wrong type. Nothing is written
             // then.
             WinovConfiguration resproConfig = ReadResproWinovConfiguration();
             if (resproConfig != null)
@@ -309,9 +309,8 @@ namespace CalibrationApp.ViewModel
             {
                 try
                 {
-                    // Only DataException from AssignKeyValueToInteger is caught here. A missing
-                    // value makes GetValueKind throw IOException, which passes through after the
-                    // key is closed.
+                    // DataException from AssignKeyValueToInteger is caught here, and so is the
+                    // IOException that GetValueKind throws for a missing value.
                     try
                     {
                         // No partial configuration is kept: one value of the wrong type leaves
@@ -334,6 +333,12 @@ namespace CalibrationApp.ViewModel
                     {
                         logger.Debug(de.Message);
                         MessageBox.Show(de.Message, Strings.CalWizard_Title,
+                            MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                    catch (IOException ioe)
+                    {
+                        logger.Debug(ioe.Message);
+                        MessageBox.Show(ioe.Message, Strings.CalWizard_Title,
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
