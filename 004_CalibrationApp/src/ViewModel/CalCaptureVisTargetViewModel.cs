@@ -269,6 +269,7 @@ namespace CalibrationApp.ViewModel
 		private void OnButtonClick()
 		{
 			_calibrationIsValid = false;
+			_calibrationCompleted = false;
 
 			// The calibration object is created once and reused by later runs until
 			// ShutdownStageCalibration clears it.
@@ -337,13 +338,19 @@ namespace CalibrationApp.ViewModel
 		}
 
 		/// <summary>
-		/// This also runs after a failed or faulted calibration. In that case the file name and
-		/// tile values keep their previous values, which are empty and 0.0 before any successful
-		/// run, and those are what get loaded and cached.
+		/// This also runs after a failed or faulted calibration. In that case nothing is loaded
+		/// or cached; the progress loop is stopped and the button is enabled again.
 		/// </summary>
 		private void VisStageCalCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			logger.Info("VisStageCalCompleted: Start ");
+
+			if (!(e.Error == null && e.Result is bool && (bool)e.Result))
+			{
+				_calibrationIsValid = true;
+				_calibrationCompleted = true;
+				return;
+			}
 
 			LiveImageVisibility = Visibility.Collapsed;
 			StaticImageVisibility = Visibility.Visible;
@@ -429,6 +436,7 @@ namespace CalibrationApp.ViewModel
 							_offsetHorizontalUp = _visStageCalib.GetOffsetHorizontalUp();
 							_tileSizeVertical = _visStageCalib.GetTileSizeVertical();
 							_offsetVerticalRight = _visStageCalib.GetOffsetVerticalRight();
+							e.Result = true;
 						}
 						else
 						{
@@ -504,9 +512,9 @@ namespace CalibrationApp.ViewModel
 		
 		internal override bool IsValid()
 		{
-			// Next is allowed once the composite is accepted, a calibration has completed, or the
+			// Next is allowed once the composite is accepted, a calibration has succeeded, or the
 			// app runs in manual mode.
-			return _compositeGood || _calibrationCompleted || CmdLineParser.IsManualMode;
+			return _compositeGood || (_calibrationCompleted && !_calibrationIsValid) || CmdLineParser.IsManualMode;
 		}
 
 		internal override bool IsPreviousPageValid()
