@@ -77,8 +77,9 @@ namespace CalibrationApp.ViewModel
                 if (_garreNo == null)
                 {
                     logger.Info("About to make a new microscope object");
-                    _garreNo = new Microscope600();
-                    _garreNo.Initialize();
+                    Microscope600 microscope = new Microscope600();
+                    microscope.Initialize();
+                    _garreNo = microscope;
                 }
 
                 retVal = _garreNo;
