@@ -143,7 +143,7 @@ namespace Peltetec.FTIR.Common
         {
             // Only DWORD values are accepted. Any other kind raises DataException instead of being
             // converted.
-            if (RegistryValueKind.DWord == key.GetValueKind(valueName))
+            if (key.GetValue(valueName) != null && RegistryValueKind.DWord == key.GetValueKind(valueName))
             {
                 return Convert.ToInt32(key.GetValue(valueName));
             }
