@@ -19,6 +19,10 @@ namespace Agilent.Ftir.ConfigurationHelper
         string IDataDirectories.GetResolutionsPathFromRegistry()
         {
             RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\Elviro\Resolutions");
+            if (regKey == null)
+            {
+                return null;
+            }
             // The cast gives null when the value is missing and throws if the stored value is not
             // a string.
             string installDir = (string)regKey.GetValue("INSTALL DIRECTORY");
