@@ -16,8 +16,14 @@ namespace Peltetec.FTIR.MethodBrowserControl
         public static DialogResult ShowCheckBoxDialog(string caption, string DialogText)
         {
             // Upgrade carries user settings over from a previous application version before they
-            // are read.
-            Peltetec.FTIR.MethodBrowser.Properties.Settings.Default.Upgrade();
+            // are read, while this version has none stored yet.
+            var settings = Peltetec.FTIR.MethodBrowser.Properties.Settings.Default;
+            // Reading the setting loads its stored value, which PropertyValues then reports.
+            _ = settings.ShowAgain;
+            if (settings.PropertyValues["ShowAgain"].UsingDefaultValue)
+            {
+                settings.Upgrade();
+            }
 
             if (ShowAgain(caption))
             {
