@@ -115,11 +115,10 @@ namespace Agilent.Ftir.Imaging.ImageCapture
 
                 if (File.Exists(sourcefile))
                 {
-                    // Image.FromFile keeps the source file open until the image is disposed, and
-                    // neither img nor bitmaptoConvert is disposed here.
-                    var img = Image.FromFile(sourcefile);
-                    var bitmaptoConvert = new Bitmap(img);
-
+                    // Image.FromFile keeps the source file open until the image is disposed, so
+                    // img and bitmaptoConvert are disposed at the end of this block.
+                    using (var img = Image.FromFile(sourcefile))
+                    using (var bitmaptoConvert = new Bitmap(img))
                     using (var ms = new MemoryStream())
                     {
                         bitmaptoConvert.Save(ms, ImageFormat.Bmp);
