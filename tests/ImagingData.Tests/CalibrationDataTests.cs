@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Agilent.Ftir.Imaging.CommonInfrastructure;
 using ImagingData;
 using NUnit.Framework;
@@ -89,6 +91,24 @@ namespace ImagingData.Tests
             Assert.AreEqual(2, store.ReadCalibration(Optics("4x")).OriginX);
             Assert.AreEqual(new VisIrCalibrationData(), store.ReadCalibration(Optics("20x")));
             Assert.AreEqual(2, File.ReadAllText(InFolder("VisIrCalibration.xml")).Split(new[] { "<Calibration>" }, 0).Length - 1);
+        }
+
+        [Test]
+        public void DotDecimalFileIsReadOnACommaDecimalMachine()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            VisIrCalibrationOptics optics = Optics("10x");
+            new CalibrationData().WriteCalibration(Record(40.5), optics);
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.AreEqual(Record(40.5), new CalibrationData().ReadCalibration(optics));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Test]

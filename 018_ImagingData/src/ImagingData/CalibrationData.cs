@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Runtime.InteropServices;
@@ -453,46 +454,54 @@ namespace ImagingData
             switch (elem.Name)
             {
                 case "OriginX":
-                    result.OriginX = Convert.ToDouble(elem.InnerText);
+                    result.OriginX = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "RotationAngle":
-                    result.RotationAngle = Convert.ToDouble(elem.InnerText);
+                    result.RotationAngle = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "OriginY":
-                    result.OriginY = Convert.ToDouble(elem.InnerText);
+                    result.OriginY = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "LengthX":
-                    result.LengthX = Convert.ToDouble(elem.InnerText);
+                    result.LengthX = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "LengthY":
-                    result.LengthY = Convert.ToDouble(elem.InnerText);
+                    result.LengthY = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "VisStageHorizontalAlignmentSize":
-                    result.VisStageHorizontalAlignmentSize = Convert.ToDouble(elem.InnerText);
+                    result.VisStageHorizontalAlignmentSize = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "VisStageHorizontalAlignmentOffset":
-                    result.VisStageHorizontalAlignmentOffset = Convert.ToDouble(elem.InnerText);
+                    result.VisStageHorizontalAlignmentOffset = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "VisStageVerticalAlignmentSize":
-                    result.VisStageVerticalAlignmentSize = Convert.ToDouble(elem.InnerText);
+                    result.VisStageVerticalAlignmentSize = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "VisStageVerticalAlignmentOffset":
-                    result.VisStageVerticalAlignmentOffset = Convert.ToDouble(elem.InnerText);
+                    result.VisStageVerticalAlignmentOffset = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "IrStageHorizontalAlignmentSize":
-                    result.IrStageHorizontalAlignmentSize = Convert.ToDouble(elem.InnerText);
+                    result.IrStageHorizontalAlignmentSize = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "IrStageHorizontalAlignmentOffset":
-                    result.IrStageHorizontalAlignmentOffset = Convert.ToDouble(elem.InnerText);
+                    result.IrStageHorizontalAlignmentOffset = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "IrStageVerticalAlignmentSize":
-                    result.IrStageVerticalAlignmentSize = Convert.ToDouble(elem.InnerText);
+                    result.IrStageVerticalAlignmentSize = ParseCalibrationValue(elem.InnerText);
                     break;
                 case "IrStageVerticalAlignmentOffset":
-                    result.IrStageVerticalAlignmentOffset = Convert.ToDouble(elem.InnerText);
+                    result.IrStageVerticalAlignmentOffset = ParseCalibrationValue(elem.InnerText);
                     break;
             }
             return result;
+        }
+
+        private static double ParseCalibrationValue(string text)
+        {
+            double value;
+            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                return value;
+            return Convert.ToDouble(text);
         }
         #region Xml Operations
         private bool InsertNewCalibration(VisIrCalibrationData caldata, VisIrCalibrationOptics optics)
@@ -643,7 +652,7 @@ namespace ImagingData
             {
                 var ox = _calibrationXml.CreateElement("OriginX");
                 // ToString uses the current culture and default round-trip precision, and the read
-                // side parses with the same culture.
+                // side accepts invariant or current-culture text.
                 ox.InnerText = caldata.OriginX.ToString();
                 lbcaldata.Add(ox);
 
