@@ -134,7 +134,7 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
         {
             get
             {
-                return spectrumNameLabel.Visible;
+                return !spectrumNameLabel.Visible;
             }
 
             set
