@@ -480,7 +480,8 @@ namespace Peltetec.FTIR.MethodEditorUI.MethodEditorPages
             if (speedValues != null)
             {
                 speedCbo.Items.Clear();
-                speedCbo.Items.AddRange(speedValues);
+                foreach (var spd in speedValues)
+                    speedCbo.Items.Add(spd.Replace("KHZ", " kHz"));
             }
             // Setting SelectedIndex raises SpeedCboSelectedIndexChanged, which calls the
             // presenter's SpeedSelectedChanged.
