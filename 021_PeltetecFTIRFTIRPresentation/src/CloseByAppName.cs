@@ -42,11 +42,15 @@ namespace Peltetec.FTIR.FTIRPresentation
                     try
                     {
                         // A false result means there was no main window or the close request was
-                        // refused. The code kills the process anyway if it is still alive, without
-                        // waiting.
+                        // refused. An accepted request gets a few seconds to end the process;
+                        // one still alive after that is killed.
                         if (!process.CloseMainWindow())
                         {
                             Logger.Info("Could not Shutdown " + processName);
+                        }
+                        else
+                        {
+                            process.WaitForExit(5000);
                         }
                         if (!process.HasExited)
                         {
