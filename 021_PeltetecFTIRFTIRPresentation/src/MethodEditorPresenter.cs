@@ -181,9 +181,10 @@ namespace Peltetec.FTIR.FTIRPresentation
                     // The COM class is found by CLSID, so the microscope component must be
                     // registered on the machine.
                     var umaType = Type.GetTypeFromCLSID(new Guid("7831F4B3-87E7-11D4-ACB7-00105A99DD20"));
-                    _garreNo = (interop.garreno.Microscope600)Activator.CreateInstance(umaType);
+                    var created = (interop.garreno.Microscope600)Activator.CreateInstance(umaType);
                     // Initialize is called only once, when the object is first created.
-                    _garreNo.Initialize();
+                    created.Initialize();
+                    _garreNo = created;
                 }
 
                 microscope600 = _garreNo;
@@ -538,12 +539,16 @@ namespace Peltetec.FTIR.FTIRPresentation
 
         private void CreateCLMFile(string filename)
         {
+            string backup = null;
             try
             {
-                // An existing file is deleted before the method file is written; if writing then
-                // fails the old file is gone.
+                // An existing file is copied aside and deleted before the method file is written;
+                // if writing then fails the old file is put back.
                 if (File.Exists(filename))
                 {
+                    var tmp = Path.GetTempFileName();
+                    File.Copy(filename, tmp, true);
+                    backup = tmp;
                     File.Delete(filename);
                 }
                 FormsLeave();
@@ -551,9 +556,18 @@ namespace Peltetec.FTIR.FTIRPresentation
                 _resproService.CreateCLMFile(filename);
                 // The path is updated only after a successful write, so the title shows it.
                 _currentFilePath = filename;
+                if (backup != null)
+                {
+                    File.Delete(backup);
+                }
             }
             catch (Exception ex)
             {
+                if (backup != null && File.Exists(backup))
+                {
+                    File.Copy(backup, filename, true);
+                    File.Delete(backup);
+                }
                 MessageBox.Show(ex.Message, Resources.MethodEditorPresenter_SaveClmFileError, MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
             }
