@@ -165,8 +165,8 @@ namespace Peltetec.FTIR.FTIRPresentation
       #endregion
 
 		/// <summary>
-		/// Pushes the whole cached mode to the instrument. Anything other than transmission,
-		/// including unknown, is sent as reflect.
+		/// Pushes the whole cached mode to the instrument. Unknown shares transmission's value, so it
+		/// is sent as transmission too, and reflection as reflect.
 		/// </summary>
 		public void SendModeToMicroscope()
 		{
