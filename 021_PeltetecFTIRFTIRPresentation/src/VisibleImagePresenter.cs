@@ -116,7 +116,14 @@ namespace Peltetec.FTIR.FTIRPresentation
             _stagePositionBkgdWorker.DoWork += UpdateStagePosition;
             SetMicroscopeMode();
             ResizeLiveVisibleImage();
-            _stagePositionBkgdWorker.RunWorkerAsync();
+            if (_stagePositionBkgdWorker.IsBusy)
+            {
+                _stagePositionBkgdWorker.RunWorkerCompleted += RestartStagePositionWorker;
+            }
+            else
+            {
+                _stagePositionBkgdWorker.RunWorkerAsync();
+            }
             base.Dock(dockPanel);
             // Remembers the captured image box size so later resizes can rescale the mosaic grid
             // by the ratio.
@@ -131,6 +138,7 @@ namespace Peltetec.FTIR.FTIRPresentation
             // stage once more after disconnect.
             _stagePositionBkgdWorker.CancelAsync();
             _stagePositionBkgdWorker.DoWork -= UpdateStagePosition;
+            _stagePositionBkgdWorker.RunWorkerCompleted -= RestartStagePositionWorker;
             MicroscopeStage.Disconnect();
 
             if (_capture != null)
@@ -145,6 +153,12 @@ namespace Peltetec.FTIR.FTIRPresentation
         public override void FormLeave()
         {
             UnDock();
+        }
+
+        private void RestartStagePositionWorker(object sender, RunWorkerCompletedEventArgs e)
+        {
+            _stagePositionBkgdWorker.RunWorkerCompleted -= RestartStagePositionWorker;
+            _stagePositionBkgdWorker.RunWorkerAsync();
         }
 
         public override void Refresh()
@@ -329,7 +343,14 @@ namespace Peltetec.FTIR.FTIRPresentation
         private bool CaptureLiveVisibleImage(string fileName)
         {
             bool success = true;
-            _capture.SaveToBitMap(fileName, ref success);
+            if (_capture != null)
+            {
+                _capture.SaveToBitMap(fileName, ref success);
+            }
+            else
+            {
+                success = false;
+            }
             if (!success)
             {
                 MessageBox.Show(Resources.VisibleImagePage_Err_ImageNotCaptured,
