@@ -288,7 +288,13 @@ namespace Peltetec.FTIR.FTIRPresentation
           }
 
           string[] pagestr = url.Split(linkStrArr, StringSplitOptions.None);
-          // Throws if the URL carries none of the markers or no number after it; any URL without
+          // A URL without a marker, such as the blank page that DocumentText loads first, is
+          // left to navigate.
+          if (pagestr.Length < 2)
+          {
+              return;
+          }
+          // Throws if the marker has no number after it; any URL without
           // xxxPage or xxxExpand is treated as a contract link.
           int nodeId = int.Parse(pagestr[1]);
           int subnodeId;
