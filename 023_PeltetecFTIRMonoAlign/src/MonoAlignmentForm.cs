@@ -31,6 +31,7 @@ namespace Peltetec.FTIR.MonoAlign
         UpdateUIManager uiManager = new UpdateUIManager();
 
         bool fInstrumentConnected = false;
+        bool fClosing = false;
 
         readonly DisplayAutoAlignTextFileForm displayAutoAlignTextFile;
         readonly MonoGainsForm monoGainsWindow;
@@ -183,7 +184,8 @@ namespace Peltetec.FTIR.MonoAlign
                 catch (Exception ex)
                 {
                     // These boxes are shown from the worker thread. After they close, the worker
-                    // ends and RefreshGains_Completed starts polling again.
+                    // ends and RefreshGains_Completed does not start polling again.
+                    e.Result = ex;
                     MessageBox.Show(ex.Message);
                     MessageBox.Show("Failed to read mono values from mSpectrometer. Is it plugged in?", "Spectrometer Read Failed");
                 }
@@ -194,10 +196,14 @@ namespace Peltetec.FTIR.MonoAlign
         /// Cancelling the polling worker is how the form hands the hardware to another job. This
         /// handler runs once the read loop has exited, then starts auto align, shows the servo
         /// dialog, or simply restarts polling. Any exit from the loop ends up here, including a
-        /// read failure, so polling is started again after an error.
+        /// read failure, after which polling is not started again.
         /// </summary>
         void RefreshGains_Completed(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (fClosing)
+            {
+                return;
+            }
             if (alignIsSet)
             {
                 // Polling is not restarted here. autoAlign_Completed restarts it once all
@@ -213,7 +219,10 @@ namespace Peltetec.FTIR.MonoAlign
                     serverOffWindow.ShowDialog();
                     aServOff = false;
                 }
-                RefreshGainsbackgroundWorker.RunWorkerAsync();
+                if (e.Result == null)
+                {
+                    RefreshGainsbackgroundWorker.RunWorkerAsync();
+                }
             }
         }
 
@@ -287,7 +296,7 @@ namespace Peltetec.FTIR.MonoAlign
                 monoAlignStripStatusLabel.Text = "Auto Align started";
                 SetButtons(false); // Disable all the buttons while auto align is processing
 
-                RefreshGainsbackgroundWorker.CancelAsync();  // stop polling for new gain values while do autoalign process
+                StopPolling();  // stop polling for new gain values while do autoalign process
             }
         }
 
@@ -458,6 +467,7 @@ namespace Peltetec.FTIR.MonoAlign
             g.DrawString(iValue.ToString(), aFont, Brushes.Black, (box.Width - s.Width) / 2, box.Height - (((40 + iHeight) * 2)));
             SizeF sName = g.MeasureString(name, aFont);
             g.DrawString(name, aFont, Brushes.Black, (box.Width - sName.Width) / 2, box.Height - ((40 + iHeight)));
+            aFont.Dispose();
             float fHBH = 40f;
             // Example: a box 400 high with text 20 high gives 400 - 160 - 40 = 200 px of bar area,
             // from y = 40 to y = 240.
@@ -487,7 +497,11 @@ namespace Peltetec.FTIR.MonoAlign
             // find the font that fits
             for (int test = 6; test <= 40; test++)
             {
-                SizeF s1 = g.MeasureString("100", new Font("Microsoft Sans Serif", test));
+                SizeF s1;
+                using (Font testFont = new Font("Microsoft Sans Serif", test))
+                {
+                    s1 = g.MeasureString("100", testFont);
+                }
                 if (s1.Width > iWidth)
                 {
                     aFont = new Font("Microsoft Sans Serif", test - 1, FontStyle.Bold);
@@ -562,7 +576,23 @@ namespace Peltetec.FTIR.MonoAlign
             // RefreshGains_Completed once polling has stopped.
             SetrbtnDynAlignOff(sender, e);
             aServOff = true;
-            RefreshGainsbackgroundWorker.CancelAsync();
+            StopPolling();
+        }
+
+        /// <summary>
+        /// Hands the hardware from polling to the step that alignIsSet or aServOff asks for. After a
+        /// read failure polling has already stopped, so that step is taken at once.
+        /// </summary>
+        private void StopPolling()
+        {
+            if (fInstrumentConnected && !RefreshGainsbackgroundWorker.IsBusy)
+            {
+                RefreshGains_Completed(this, new RunWorkerCompletedEventArgs(null, null, false));
+            }
+            else
+            {
+                RefreshGainsbackgroundWorker.CancelAsync();
+            }
         }
 
         private void btnMonoGains_Click(object sender, EventArgs e)
@@ -577,8 +607,15 @@ namespace Peltetec.FTIR.MonoAlign
         private void MonoAlignmentForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Prevent race conditions with the background threads,  cancel background threads so they quit
+            fClosing = true;
             RefreshGainsbackgroundWorker.CancelAsync();
             autoAlignBackgroundWorker.CancelAsync();
+            // Wait for the polling loop to leave its current read before the device is closed.
+            while (RefreshGainsbackgroundWorker.IsBusy)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
 
             // Release the Piezo interface so that other currently running applications (SpectrometerSystem) can communicate with the Vortex Driver.
             // Apps and Dlls need the Vortex driver to talk to the Spectrometer
