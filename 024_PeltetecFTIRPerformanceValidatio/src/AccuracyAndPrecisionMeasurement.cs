@@ -143,14 +143,14 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                         catch ( HalfHeightException ex )
                         {
                             logger.Debug( "Calculate(): There is problem calculating TransectionXValues for: " + peakPts[i].X, ex );
-                            // A failed crossing records 0, which is then averaged in with the
-                            // other scans. Other errors leave the slot at its default of 0.
-                            firstFrequencyArray[i][index] = 0;
-                            continue;
+                            // A failed crossing, like any other error, ends the calculation so
+                            // that no 0 is averaged in with the other scans.
+                            throw;
                         }
                         catch ( Exception e )
                         {
                             logger.Debug( "Calculate:", e );
+                            throw;
                         }
 
                     }
