@@ -585,9 +585,9 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
                     energy6[i * imagedata.Xsize + j] = FTIRMath.RatioTwoPointsInSpectrum(d, StartPt * PtInterval, PtInterval, ener6pos1, ener6pos2);
                     energy4[i * imagedata.Xsize + j] = FTIRMath.RatioTwoPointsInSpectrum(d, StartPt * PtInterval, PtInterval, ener4pos1, ener4pos2);
-                    // Unlike the two lines above, the start point goes in as an index, not
-                    // multiplied by the spacing.
-                    energy15[i * imagedata.Xsize + j] = FTIRMath.RatioPointToMaxInSpectrum(d, StartPt, PtInterval, ener15pos);
+                    // As in the two lines above, the start point goes in multiplied by the
+                    // spacing.
+                    energy15[i * imagedata.Xsize + j] = FTIRMath.RatioPointToMaxInSpectrum(d, StartPt * PtInterval, PtInterval, ener15pos);
                 }
             }
 
