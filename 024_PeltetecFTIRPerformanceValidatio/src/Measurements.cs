@@ -1436,6 +1436,10 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                         someTest.IsSelectedToRun = true;
                         mSelectedMeasurements.Add(someTest);
                     }
+                    else
+                    {
+                        someTest.IsSelectedToRun = false;
+                    }
                 }
 
                 // The report folder becomes the directory of the given path. SetFpaDescription

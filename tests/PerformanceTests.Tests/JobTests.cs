@@ -179,10 +179,13 @@ namespace PerformanceTests.Tests
             File.Delete(Path.Combine(mResults, "PerformanceTestReport.html"));
 
             var again = NewMeasurements(false);
+            // Ticked, but the folder holds no data of it.
+            again.mEnergyTestShort.IsSelectedToRun = true;
             using (new DialogCloser())
                 again.TryReprocess(Path.Combine(mResults, "ShortTermStabilityTest.bsp"), new ReportWriterData(), new PerformanceValidationReport(), false);
 
             Assert.IsTrue(again.mShortTermStabilityTest.IsSelectedToRun);
+            Assert.IsFalse(again.mEnergyTestShort.IsSelectedToRun);
             Assert.AreEqual(spread, again.mShortTermStabilityTest.Report.mResults[0].Value, 1e-9);
             Assert.IsTrue(File.Exists(Path.Combine(mResults, "PerformanceTestReport.html")));
         }
