@@ -104,6 +104,7 @@ namespace Peltetec.FTIR.PerformanceValidationUI
             catch (Exception e)
             {
                 logger.FatalException("PerformanceValidationUI.Form1(): construction of Form1 failed",e);
+                throw;
             }
         }
 
@@ -571,7 +572,7 @@ namespace Peltetec.FTIR.PerformanceValidationUI
 
                 // Enable the gui commands
                 btnRunCollects.Enabled = true;
-                btnGenerateReferenceSpectra.Enabled = true;
+                btnGenerateReferenceSpectra.Enabled = UserIsAdministrator(new WindowsPrincipal(WindowsIdentity.GetCurrent()));
                 btnReprocessReport.Enabled = true;
                 btnStop.Enabled = false;
                 
