@@ -890,12 +890,14 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             reports.Add(mEnergyTestShortReport as BaseTestReport);
             reports.Add(mEnergyTestShortNIRReport as BaseTestReport);
             reports.Add(mEnergyTestShortMCTReport as BaseTestReport);
+            reports.Add(mEnergyTestLongReport as BaseTestReport);
             reports.Add(mEnergyTestATRReport as BaseTestReport);
             reports.Add(mMicroscopeTransEnergyShortTestReport as BaseTestReport);
             reports.Add(mMicroscopeTransEnergyLongTestReport as BaseTestReport);
             reports.Add(mMicroscopeReflectEnergyShortTestReport as BaseTestReport);
             reports.Add(mMicroscopeReflectEnergyLongTestReport as BaseTestReport);
             reports.Add(mAccuracyAndPrecisionReportCO as BaseTestReport);
+            reports.Add(mResolutionTestMIRReport as BaseTestReport);
             reports.Add(mAccuracyAndPrecisionNIRReport as BaseTestReport);
             reports.Add(mResolutionTestNIRReport as BaseTestReport);
             reports.Add(mAccuracyAndPrecisionReportPoly as BaseTestReport);
