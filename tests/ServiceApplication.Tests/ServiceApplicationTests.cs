@@ -64,12 +64,16 @@ namespace ServiceApplication.Tests
                 // What selecting the folder does.
                 Environment.CurrentDirectory = firmware;
                 form.BtnDownloadEnable = true;
-                form.DownloadButton.PerformClick();
-                DateTime deadline = DateTime.Now.AddSeconds(20);
-                while (visible.Count < 2 && DateTime.Now < deadline)
+                // A second download on the same form runs as the first did.
+                for (int download = 1; download <= 2; download++)
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
+                    form.DownloadButton.PerformClick();
+                    DateTime deadline = DateTime.Now.AddSeconds(20);
+                    while (visible.Count < 2 * download && DateTime.Now < deadline)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
                 }
             }
             finally
@@ -77,7 +81,7 @@ namespace ServiceApplication.Tests
                 Environment.CurrentDirectory = previous;
                 form.Close();
             }
-            CollectionAssert.AreEqual(new[] { true, false }, visible);
+            CollectionAssert.AreEqual(new[] { true, false, true, false }, visible);
             sInstrumentInfo info;
             Assert.AreEqual(0, doCmds.DoCommandGetInstrumentInfo(out info));
             Assert.AreEqual("2020-05-06 07:08:09", info.MainFirmwareDateTime);

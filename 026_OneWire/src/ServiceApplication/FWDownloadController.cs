@@ -14,8 +14,8 @@ namespace ServiceApplication
         {
             this.view = view;
             this.doCmds = doCmds;
-            // A Thread object can be started only once, so a second download request on this
-            // controller would throw.
+            // A Thread object can be started only once, so each download request creates a new
+            // thread.
             fwUpdateThread = new Thread(new ThreadStart(ThreadProc));
             // STA is set before start, as the apartment state cannot change once the thread runs.
             fwUpdateThread.SetApartmentState(ApartmentState.STA);
@@ -36,6 +36,8 @@ namespace ServiceApplication
 
         private void view_OnFwDownload(object sender, EventArgs e)
         {
+            fwUpdateThread = new Thread(new ThreadStart(ThreadProc));
+            fwUpdateThread.SetApartmentState(ApartmentState.STA);
             fwUpdateThread.Start();
         }        
 
