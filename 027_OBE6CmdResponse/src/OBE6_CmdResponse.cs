@@ -16,7 +16,7 @@ namespace OBE6_CmdResponse
         RSP_UpdateFirmware = 0x0003,
         RSP_UpdateBootFirmware = 0x0004,
         RSP_UpdateDSP = 0x0005,
-        RSP_GetInstrumentInfo = 0x6001,
+        RSP_GetInstrumentInfo = 0x6801,
         RSP_GetDebugData = 0x6802,
         RSP_GetInstrumentCapability = 0x6803,
         RSP_SetInstrumentSettings = 0x6804,
