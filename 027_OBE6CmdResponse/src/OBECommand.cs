@@ -110,7 +110,12 @@ namespace OBE6_CmdResponse
 
         public override int GetHashCode()
         {
-            return CommandId.GetHashCode() ^ Payload.GetHashCode();
+            int hash = CommandId.GetHashCode();
+            foreach (byte b in Payload)
+            {
+                hash = unchecked(hash * 31 + b);
+            }
+            return hash;
         }
 
         public static bool operator ==(OBECommand a, OBECommand b)
