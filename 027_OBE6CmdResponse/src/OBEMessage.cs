@@ -446,10 +446,10 @@ namespace OBE6_CmdResponse
 			UInt32 localValue = 0;
 			PARAM_ID localParamID;
 
-			// Walks every 4-byte word as a possible id, not only the even pair slots, so a value
-			// equal to the id can match too. Stops one word early so the following value word is
+			// Walks only the even pair slots as possible ids, so value words are never matched
+			// as ids. Stops one word early so the following value word is
 			// always present. Returns 0 if not found, which looks the same as a stored value of 0.
-			for (int i = 0; i < (PayloadLength / 4) - 1; i++)
+			for (int i = 0; i < (PayloadLength / 4) - 1; i += 2)
 			{
 				localParamID = (PARAM_ID)ExtractDataFromPayloadUInt32((((i) * 4)));
 
@@ -468,8 +468,8 @@ namespace OBE6_CmdResponse
 			PARAM_ID localParamID;
 			bool ReturnValue = false;
 
-			// Checks every word, values included, so a value that equals ID also returns true.
-			for (int i = 0; i < PayloadLength / 4; i++)
+			// Checks only the even pair slots, so a value that equals ID is not taken for it.
+			for (int i = 0; i < PayloadLength / 4; i += 2)
 			{
 				localParamID = (PARAM_ID)ExtractDataFromPayloadUInt32((((i) * 4)));
 
