@@ -147,7 +147,7 @@ namespace OBE6_CmdResponse
             }
 
             // No Checks here
-            this.CompletionCode = BitConverter.ToUInt16(rawResponseData, completionCodeIdx);
+            this.CompletionCode = BitConverter.ToUInt32(rawResponseData, completionCodeIdx);
 
             // Get the payload
             int payloadLength = rawResponseData.Length - (int)HeaderSize;
@@ -178,7 +178,7 @@ namespace OBE6_CmdResponse
             BitConverter.GetBytes(this.commandId).CopyTo(responseBytes, idIdx);
 
             // Copy Length
-            BitConverter.GetBytes(this.TotalLength).CopyTo(responseBytes, lengthIdx);
+            BitConverter.GetBytes(this.TotalLength - HeaderSize).CopyTo(responseBytes, lengthIdx);
 
             // Copy Completion code
             BitConverter.GetBytes(this.completionCode).CopyTo(responseBytes, completionCodeIdx);
@@ -244,7 +244,7 @@ namespace OBE6_CmdResponse
         /// </summary>
         override public int GetHashCode()
         {
-            return CommandId.GetHashCode() ^ CompletionCode.GetHashCode() ^ Payload.GetHashCode();
+            return CommandId.GetHashCode() ^ CompletionCode.GetHashCode() ^ this.payloadByteList.Count.GetHashCode();
         }
 
 
