@@ -362,25 +362,26 @@ namespace StageCalibrationWrapper
                 {
                     return null;
                 }
-                var sourcebmp = new Bitmap(bitmapPath);
-                
-                // Row-major order: the pixel at (x, y) lands at y * Width + x.
-                int[] outData = new int[sourcebmp.Width * sourcebmp.Height];
-                int count = 0;
-
-                //convert each pixel to a grayscale intensity
-                for (int i = 0; i < sourcebmp.Height; i++)
+                using (var sourcebmp = new Bitmap(bitmapPath))
                 {
-                    for (int j = 0; j < sourcebmp.Width; j++)
+                    // Row-major order: the pixel at (x, y) lands at y * Width + x.
+                    int[] outData = new int[sourcebmp.Width * sourcebmp.Height];
+                    int count = 0;
+
+                    //convert each pixel to a grayscale intensity
+                    for (int i = 0; i < sourcebmp.Height; i++)
                     {
-                        Color color = sourcebmp.GetPixel(j, i);
-                        // The weights add up to 1.0, so results stay within 0 to 255. Pure red
-                        // (255, 0, 0) gives 76 after truncation.
-                        int grayscale = (int)(((color.R * 0.3) + (color.G * 0.59)) + (color.B * 0.11));
-                        outData[count++] = grayscale;
+                        for (int j = 0; j < sourcebmp.Width; j++)
+                        {
+                            Color color = sourcebmp.GetPixel(j, i);
+                            // The weights add up to 1.0, so results stay within 0 to 255. Pure red
+                            // (255, 0, 0) gives 76 after truncation.
+                            int grayscale = (int)(((color.R * 0.3) + (color.G * 0.59)) + (color.B * 0.11));
+                            outData[count++] = grayscale;
+                        }
                     }
+                    return outData;
                 }
-                return outData;
             }
             catch (Exception e)
             {
