@@ -34,8 +34,8 @@ namespace Peltetec.Arithmetic
 			}
 			double mean = Sx/N;
 			// Population deviation from sums; rounding can make Sy-Sx*mean slightly negative for
-			// near-constant data, giving NaN.
-			double stdev = Math.Sqrt((Sy-Sx*mean)/N);
+			// near-constant data, so it is clamped at zero.
+			double stdev = Math.Sqrt(Math.Max(0.0, Sy-Sx*mean)/N);
 			return stdev;
 		}
 
@@ -49,7 +49,6 @@ namespace Peltetec.Arithmetic
 			// An empty collection leaves Current undefined, so callers must pass at least one
 			// element.
 			IEnumerator<T> myEnumerator = myCollection.GetEnumerator();
-			myEnumerator.Reset();
 			myEnumerator.MoveNext();
 			T minimum = myEnumerator.Current;
 			foreach(T element in myCollection)
@@ -69,7 +68,6 @@ namespace Peltetec.Arithmetic
 		{
 			// Despite the variable name this keeps the largest element.
 			IEnumerator<T> myEnumerator = myCollection.GetEnumerator();
-			myEnumerator.Reset();
 			myEnumerator.MoveNext();
 			T minimum = myEnumerator.Current;
 			foreach(T element in myCollection)
@@ -88,7 +86,6 @@ namespace Peltetec.Arithmetic
 		public static int IndexOfMax<T>(IEnumerable<T> myCollection) where T : IComparable
 		{
 			IEnumerator<T> myEnumerator = myCollection.GetEnumerator();
-			myEnumerator.Reset();
 			myEnumerator.MoveNext();
 			T minimum = myEnumerator.Current;
 			int i = 0;
