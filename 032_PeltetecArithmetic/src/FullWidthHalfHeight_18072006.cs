@@ -233,7 +233,7 @@ namespace Peltetec.Arithmetic
 				{
 					if(dxCopy[j2] <= filter)
 						break;
-					dxCopy[j2] = 0;
+					dxCopy[j2] = System.Math.Min(0, filter);
 					width++;
 				}
 				// Zero out to the right
@@ -241,7 +241,7 @@ namespace Peltetec.Arithmetic
 				{
 					if(dxCopy[j2] <= filter)
 						break;
-					dxCopy[j2] = 0;
+					dxCopy[j2] = System.Math.Min(0, filter);
 					width++;
 				}
 
@@ -253,7 +253,7 @@ namespace Peltetec.Arithmetic
 					peakIndex = maxIndex + 2 + 1; // +2 for Savitsky filter. +1 for Prediff
 					// Peaks within peakDistanceFromEdge (at least 4) of either end are rejected
 					// rather than returned.
-					if(peakIndex < peakDistanceFromEdge || peakIndex > dataList.Count - peakDistanceFromEdge)
+					if(peakIndex < peakDistanceFromEdge || peakIndex > dataList.Count - peakDistanceFromEdge || maxIndex >= d1.Count - 1)
 					{
 						peakIndex = -1; // mark it so the caller ignores us ... fail safe flag.
 						return false;
