@@ -220,7 +220,7 @@ namespace Peltetec.Arithmetic
 				inverse_diag_value = root / diag_value;
 				// A column that lost its norm in the orthogonalisation is treated as dependent:
 				// its lambda is set to 0 and it is rebuilt from V instead.
-				if(inverse_diag_value < 0.0)
+				if(1.0 + Math.Sqrt(inverse_diag_value) == 1.0)
 				{
 					for(i=0 ; i<j ; i++) S[i] = Dot(MatrixV, i+1, i, j);
 					

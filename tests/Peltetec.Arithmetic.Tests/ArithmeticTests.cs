@@ -36,6 +36,17 @@ namespace Peltetec.Arithmetic.Tests
 		}
 
 		[Test]
+		public void LinearFitWithCollinearVariablesStaysFinite()
+		{
+			// The second variable is half the first, so only their combination is determined.
+			var fit = new LinearFit(2, true);
+			for (int k = 0; k < 5; k++)
+				fit.AddPoint(1 + 0.3 * k, 0.1 * k, 0.05 * k);
+			Assert.IsTrue(fit.CalculateFit());
+			Assert.AreEqual(2.5, fit.Evaluate(0.5, 0.25), 1e-9);
+		}
+
+		[Test]
 		public void FitWithTooFewPointsFails()
 		{
 			var tooFew = new LinearFit(1, true);
