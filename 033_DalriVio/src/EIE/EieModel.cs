@@ -69,7 +69,9 @@ namespace DalriVio.EIE
 			double cviConc = 0.0;
 
 			// The reference is the interferent with the largest single enhancement seen. Before
-			// any measurement, biggestInterferent is null, and a Dictionary key of null throws.
+			// any measurement, biggestInterferent is null, and an unfitted curve predicts an enhancement of 1.
+			if (biggestInterferent == null)
+				return 1.0;
 			var bigCurve = GetCurve(biggestInterferent);
 
 			foreach (var pair in args)
