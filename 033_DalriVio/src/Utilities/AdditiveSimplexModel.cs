@@ -154,6 +154,8 @@ namespace DalriVio.Utilities
 					
 					// check feasibility
 					Debug.Assert(pivotColumn != 0, "Nothing to pivot on.");
+					if (pivotColumn == 0)
+						break;
 					
 					// pivot and update row/column tags
 					int cInd = varIndices.IndexOf (pivotColumn);
