@@ -54,9 +54,9 @@ namespace DalriVio.Utilities
             // Both ends are evaluated up front so the bracket check can reject a range whose ends
             // share a sign before any iteration.
             var points = new[] { new TestPoint { X = min, Y = evaluator.Invoke(min) }, new TestPoint { X = max, Y = evaluator.Invoke(max) } };
-            // A zero at either end counts as "not positive", so an exact root at min or max still
+            // A zero at just one end skips the sign comparison, so an exact root at min or max still
             // passes this check.
-            if ((points[0].Y > 0) == (points[1].Y > 0))
+            if ((points[0].Y > 0) == (points[1].Y > 0) && (points[0].Y == 0) == (points[1].Y == 0))
             {
                 throw new DalriVio.Interfaces.ResearchInvalidOperationException(String.Format("x range ({0}->{1}, {2}->{3}) doesn't bracket a zero", points[0].X, points[0].Y, points[1].X, points[1].Y));
             }
