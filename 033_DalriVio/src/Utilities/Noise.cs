@@ -50,7 +50,7 @@ namespace DalriVio.Utilities
 			// number of points in the middle of a symmetric
 			// pair of seconds.
 			int pointsPerSecond = 
-				(int)Math.Round(2.0*((double)yValues.Length) / timeInterval.TotalSeconds);
+				(int)Math.Round(2.0 / timeInterval.TotalSeconds);
 
 			double[] residuals = new double[yValues.Length];
 			for (int i=0;i<yValues.Length;i++)
