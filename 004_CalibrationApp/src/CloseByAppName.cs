@@ -44,9 +44,12 @@ namespace CalibrationApp
                             logger.Info("Could not Shutdown " + p + ", a modal dialog is being shown. (maybe)");
 
                         }
-                        // CloseMainWindow only posts a close request and returns at once, so a
-                        // process still running here is killed without waiting for it to finish
-                        // closing.
+                        else
+                        {
+                            // CloseMainWindow only posts a close request, so the process gets a
+                            // few seconds to finish closing; one still running after that is killed.
+                            process.WaitForExit(5000);
+                        }
                         if (!process.HasExited)
                         {
                             process.Kill();

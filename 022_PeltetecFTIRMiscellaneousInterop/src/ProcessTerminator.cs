@@ -43,8 +43,11 @@ namespace Peltetec.FTIR.Miscellaneous_Interop
                         {
                             logger.Info("Could not Shutdown " + processName + ", a modal dialog is being shown. (maybe)");
                         }
-                        // Kill follows straight after the close request without waiting, so a
-                        // process that is slow to close is forced to end.
+                        else
+                        {
+                            // An accepted close request gets a few seconds before the kill below.
+                            p.WaitForExit(5000);
+                        }
                         if (!p.HasExited)
                             p.Kill();
                     }
