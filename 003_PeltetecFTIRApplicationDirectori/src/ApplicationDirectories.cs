@@ -38,6 +38,10 @@ namespace Peltetec.FTIR.ApplicationDirectories
         public static String GetResolutionsPathFromRegistry()
         {
             RegistryKey register = Registry.LocalMachine.OpenSubKey(@"Software\Elviro\Resolutions");
+            if (register == null)
+            {
+                return null;
+            }
             String resPro = (String)register.GetValue("INSTALL DIRECTORY");
 
             return resPro;
