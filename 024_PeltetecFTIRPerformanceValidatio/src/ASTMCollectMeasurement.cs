@@ -242,27 +242,27 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 			// background follow below.
 			result0.Current = FTIRMath.RatioTwoPointsInSpectrum(
 				PerformanceValidationMeasurement.GetArrayFromSpectrum(spectrum),
-				yData.StartPt, yData.PtSep, 4000, 2000);
+				yData.StartPt * yData.PtSep, yData.PtSep, 4000, 2000);
 			result1.Current = FTIRMath.RatioTwoPointsInSpectrum(
 				PerformanceValidationMeasurement.GetArrayFromSpectrum(spectrum),
-				yData.StartPt, yData.PtSep, 2000, 1000);
+				yData.StartPt * yData.PtSep, yData.PtSep, 2000, 1000);
 
 			result2.Current = FTIRMath.RatioPointToMaxInSpectrum(
 				PerformanceValidationMeasurement.GetArrayFromSpectrum(spectrum),
-				yData.StartPt, yData.PtSep, 150);
+				yData.StartPt * yData.PtSep, yData.PtSep, 150);
 
 			spectrum = RefDoc.GetSpectra("Bkg_Ref1");
 			yData = (WinIRPro.IYData)spectrum.Spectrum;
 			result0.Reference = FTIRMath.RatioTwoPointsInSpectrum(
 				PerformanceValidationMeasurement.GetArrayFromSpectrum(spectrum),
-				yData.StartPt, yData.PtSep, 4000, 2000);
+				yData.StartPt * yData.PtSep, yData.PtSep, 4000, 2000);
 			result1.Reference = FTIRMath.RatioTwoPointsInSpectrum(
 				PerformanceValidationMeasurement.GetArrayFromSpectrum(spectrum),
-				yData.StartPt, yData.PtSep, 2000, 1000);
+				yData.StartPt * yData.PtSep, yData.PtSep, 2000, 1000);
 
 			result2.Reference = FTIRMath.RatioPointToMaxInSpectrum(
 				PerformanceValidationMeasurement.GetArrayFromSpectrum(spectrum),
-				yData.StartPt, yData.PtSep, 150);
+				yData.StartPt * yData.PtSep, yData.PtSep, 150);
 		}
 
 		private void ConstructSpectrum1RatioedToReference1()

@@ -224,11 +224,11 @@ namespace Peltetec.FTIR.PerformanceValidationTest
 
                 // With the defaults this gives the ratio at 4000 to 2000 and at 1000 to 150, then
                 // 150 against the spectrum maximum, whatever the property names say.
-                shortOrLong.EnergyShape6000_4000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), spectrumY.StartPt, spectrumY.PtSep, firstPoint, secondPoint);
-                shortOrLong.EnergyShape4000_1000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), spectrumY.StartPt, spectrumY.PtSep, fourthPoint, fifthPoint);
+                shortOrLong.EnergyShape6000_4000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), spectrumY.StartPt * spectrumY.PtSep, spectrumY.PtSep, firstPoint, secondPoint);
+                shortOrLong.EnergyShape4000_1000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), spectrumY.StartPt * spectrumY.PtSep, spectrumY.PtSep, fourthPoint, fifthPoint);
                 // Shape is computed on the background, which is a single-beam energy spectrum and
                 // not a ratioed line.
-                shortOrLong.EnergyShape150_Max = FTIRMath.RatioPointToMaxInSpectrum(GetArrayFromSpectrum(spectrum), spectrumY.StartPt, spectrumY.PtSep, fifthPoint);
+                shortOrLong.EnergyShape150_Max = FTIRMath.RatioPointToMaxInSpectrum(GetArrayFromSpectrum(spectrum), spectrumY.StartPt * spectrumY.PtSep, spectrumY.PtSep, fifthPoint);
             }
             catch (Exception exp)
             {

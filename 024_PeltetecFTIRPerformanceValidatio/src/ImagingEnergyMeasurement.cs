@@ -721,11 +721,10 @@ namespace Peltetec.FTIR.PerformanceValidationTest
                 GetShapeParameters(out up, out down, out up2, out down2, out max);
 
                 IYData y = (IYData)(object)spectrum.Spectrum;
-                // Here the start point is passed without multiplying by the spacing, unlike in the
-                // per-pixel calculation.
-                shortOrLong.EnergyShape6000_4000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), (double)y.StartPt, y.PtSep, up, down);
-                shortOrLong.EnergyShape4000_1000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), (double)y.StartPt, y.PtSep, up2, down2);
-                shortOrLong.EnergyShape150_Max = FTIRMath.RatioPointToMaxInSpectrum(GetArrayFromSpectrum(spectrum), (double)y.StartPt, y.PtSep, max);
+                // As in the per-pixel calculation, the start point goes in multiplied by the spacing.
+                shortOrLong.EnergyShape6000_4000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), y.StartPt * y.PtSep, y.PtSep, up, down);
+                shortOrLong.EnergyShape4000_1000 = FTIRMath.RatioTwoPointsInSpectrum(GetArrayFromSpectrum(spectrum), y.StartPt * y.PtSep, y.PtSep, up2, down2);
+                shortOrLong.EnergyShape150_Max = FTIRMath.RatioPointToMaxInSpectrum(GetArrayFromSpectrum(spectrum), y.StartPt * y.PtSep, y.PtSep, max);
             }
             catch (Exception ex)
             {
