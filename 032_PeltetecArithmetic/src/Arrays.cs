@@ -66,16 +66,15 @@ namespace Peltetec.Arithmetic
 		/// <returns>largest number in the list</returns>
 		public static T MaxInArray<T>(this IEnumerable<T> myCollection) where T : IComparable
 		{
-			// Despite the variable name this keeps the largest element.
 			IEnumerator<T> myEnumerator = myCollection.GetEnumerator();
 			myEnumerator.MoveNext();
-			T minimum = myEnumerator.Current;
+			T maximum = myEnumerator.Current;
 			foreach(T element in myCollection)
 			{
-				if(element.CompareTo(minimum) > 0)
-					minimum = element;
+				if(element.CompareTo(maximum) > 0)
+					maximum = element;
 			}
-			return minimum;
+			return maximum;
 		}		
 		
 		/// <summary>
@@ -87,15 +86,15 @@ namespace Peltetec.Arithmetic
 		{
 			IEnumerator<T> myEnumerator = myCollection.GetEnumerator();
 			myEnumerator.MoveNext();
-			T minimum = myEnumerator.Current;
+			T maximum = myEnumerator.Current;
 			int i = 0;
 			int index = 0;
 			foreach(T element in myCollection)
 			{
 				// Strict greater-than keeps the first index among equal maxima.
-				if(element.CompareTo(minimum) > 0)
+				if(element.CompareTo(maximum) > 0)
 				{
-					minimum = element;
+					maximum = element;
 					index = i;
 				}
 				i++;
