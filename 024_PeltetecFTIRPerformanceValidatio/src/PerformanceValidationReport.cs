@@ -884,46 +884,45 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             // report type missing from the list never affects the overall result, even when its
             // own result is shown.
             List<BaseTestReport> reports = new List<BaseTestReport>();
-            // The as cast yields null only when the field itself is null, since every field listed
-            // derives from BaseTestReport. Null entries are then skipped in the loop below.
-            reports.Add(mASTMTestReport as BaseTestReport);
-            reports.Add(mEnergyTestShortReport as BaseTestReport);
-            reports.Add(mEnergyTestShortNIRReport as BaseTestReport);
-            reports.Add(mEnergyTestShortMCTReport as BaseTestReport);
-            reports.Add(mEnergyTestLongReport as BaseTestReport);
-            reports.Add(mEnergyTestATRReport as BaseTestReport);
-            reports.Add(mMicroscopeTransEnergyShortTestReport as BaseTestReport);
-            reports.Add(mMicroscopeTransEnergyLongTestReport as BaseTestReport);
-            reports.Add(mMicroscopeReflectEnergyShortTestReport as BaseTestReport);
-            reports.Add(mMicroscopeReflectEnergyLongTestReport as BaseTestReport);
-            reports.Add(mAccuracyAndPrecisionReportCO as BaseTestReport);
-            reports.Add(mResolutionTestMIRReport as BaseTestReport);
-            reports.Add(mAccuracyAndPrecisionNIRReport as BaseTestReport);
-            reports.Add(mResolutionTestNIRReport as BaseTestReport);
-            reports.Add(mAccuracyAndPrecisionReportPoly as BaseTestReport);
-            reports.Add(mShortTermStabilityReport as BaseTestReport);
-            reports.Add(mShortTermStabilityNIRReport as BaseTestReport);
-            reports.Add(mShortTermStabilityMCTReport as BaseTestReport);
-            reports.Add(mLongTermStabilityReport as BaseTestReport);
-            reports.Add(mEnergyTestStep800Report as BaseTestReport);
-            reports.Add(mEnergyTestStep400Report as BaseTestReport);
-            reports.Add(mEnergyTestStep200Report as BaseTestReport);
-            reports.Add(mEnergyTestStep100Report as BaseTestReport);
-            reports.Add(mEnergyTestStep50Report as BaseTestReport);
-            reports.Add(mEnergyTestStep25Report as BaseTestReport);
-            reports.Add(mEnergyTestStep10Report as BaseTestReport);
-            reports.Add(mShortTermStabilityStepReport as BaseTestReport);
-            reports.Add(mStepScanPhaseModulationReport as BaseTestReport);
-            reports.Add(mStepScanPhaseModulationReport1 as BaseTestReport);
-            reports.Add(mStepScanPhaseModulationReport2 as BaseTestReport);
-            reports.Add(mStepScanPhaseModulationReport3 as BaseTestReport);
-            reports.Add(mStepScanPhaseModulationReport4 as BaseTestReport);
-            reports.Add(mStepScanPhaseModulationReport5 as BaseTestReport);
+            // A field that is not set adds null, and null entries are skipped in the loop below.
+            reports.Add(mASTMTestReport);
+            reports.Add(mEnergyTestShortReport);
+            reports.Add(mEnergyTestShortNIRReport);
+            reports.Add(mEnergyTestShortMCTReport);
+            reports.Add(mEnergyTestLongReport);
+            reports.Add(mEnergyTestATRReport);
+            reports.Add(mMicroscopeTransEnergyShortTestReport);
+            reports.Add(mMicroscopeTransEnergyLongTestReport);
+            reports.Add(mMicroscopeReflectEnergyShortTestReport);
+            reports.Add(mMicroscopeReflectEnergyLongTestReport);
+            reports.Add(mAccuracyAndPrecisionReportCO);
+            reports.Add(mResolutionTestMIRReport);
+            reports.Add(mAccuracyAndPrecisionNIRReport);
+            reports.Add(mResolutionTestNIRReport);
+            reports.Add(mAccuracyAndPrecisionReportPoly);
+            reports.Add(mShortTermStabilityReport);
+            reports.Add(mShortTermStabilityNIRReport);
+            reports.Add(mShortTermStabilityMCTReport);
+            reports.Add(mLongTermStabilityReport);
+            reports.Add(mEnergyTestStep800Report);
+            reports.Add(mEnergyTestStep400Report);
+            reports.Add(mEnergyTestStep200Report);
+            reports.Add(mEnergyTestStep100Report);
+            reports.Add(mEnergyTestStep50Report);
+            reports.Add(mEnergyTestStep25Report);
+            reports.Add(mEnergyTestStep10Report);
+            reports.Add(mShortTermStabilityStepReport);
+            reports.Add(mStepScanPhaseModulationReport);
+            reports.Add(mStepScanPhaseModulationReport1);
+            reports.Add(mStepScanPhaseModulationReport2);
+            reports.Add(mStepScanPhaseModulationReport3);
+            reports.Add(mStepScanPhaseModulationReport4);
+            reports.Add(mStepScanPhaseModulationReport5);
 
-            reports.Add(mImagingReflShortTestReport as BaseTestReport);
-            reports.Add(mImagingReflLongTestReport as BaseTestReport);
-            reports.Add(mImagingTransShortTestReport as BaseTestReport);
-            reports.Add(mImagingTransLongTestReport as BaseTestReport);
+            reports.Add(mImagingReflShortTestReport);
+            reports.Add(mImagingReflLongTestReport);
+            reports.Add(mImagingTransShortTestReport);
+            reports.Add(mImagingTransLongTestReport);
             foreach (BaseTestReport report in reports)
             {
                 // Null entries are tests that were not run and are left out of the overall result
