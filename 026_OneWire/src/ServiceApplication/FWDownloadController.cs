@@ -14,12 +14,6 @@ namespace ServiceApplication
         {
             this.view = view;
             this.doCmds = doCmds;
-            // A Thread object can be started only once, so each download request creates a new
-            // thread.
-            fwUpdateThread = new Thread(new ThreadStart(ThreadProc));
-            // STA is set before start, as the apartment state cannot change once the thread runs.
-            fwUpdateThread.SetApartmentState(ApartmentState.STA);
-
             // Attach event handlers            
             view.OnFileSelect += new EventHandler(view_OnFileSelect);
             view.OnFwDownload += new EventHandler(view_OnFwDownload);           
@@ -36,6 +30,8 @@ namespace ServiceApplication
 
         private void view_OnFwDownload(object sender, EventArgs e)
         {
+            // A Thread object can be started only once, so each download request creates a new
+            // thread. STA is set before start, as the apartment state cannot change once the thread runs.
             fwUpdateThread = new Thread(new ThreadStart(ThreadProc));
             fwUpdateThread.SetApartmentState(ApartmentState.STA);
             fwUpdateThread.Start();
