@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -500,7 +501,7 @@ namespace Peltetec.FTIR.FTIRPresentation
                         // On a Vortex with dual ADC fitted, any speed above 50 kHz (75, 100 or 150
                         // kHz) allows only UDR 2. A speed that cannot be parsed falls through to
                         // the later cases.
-                        if (_currentHardware.DualAdcFitted && double.Parse(_collectSettingView.Speed.Replace("KHZ", ""), System.Globalization.CultureInfo.InvariantCulture) > 50)
+                        if (_currentHardware.DualAdcFitted && double.Parse(_collectSettingView.Speed.Replace("KHZ", ""), CultureInfo.InvariantCulture) > 50)
                         {
                             applicationChoices = new[] { "2" };
                             defaultIndex = 0;
@@ -542,7 +543,7 @@ namespace Peltetec.FTIR.FTIRPresentation
 
             // In imaging mode the UDR list depends on both the camera size (FPAsize) and the
             // speed. FPAsize is set by Speeds, so Speeds must run before this method.
-            var speed = double.Parse(_collectSettingView.Speed.Replace("KHZ", ""), System.Globalization.CultureInfo.InvariantCulture);
+            var speed = double.Parse(_collectSettingView.Speed.Replace("KHZ", ""), CultureInfo.InvariantCulture);
 
             // Up to 32 pixels: the faster the speed, the fewer UDRs are allowed. For example, on a
             // Vortex 5 kHz allows 2, 4 or 8, and 25 kHz allows only 8.
@@ -928,7 +929,7 @@ namespace Peltetec.FTIR.FTIRPresentation
 
             // Trim with the characters K, H and Z strips them only from the ends, so "37.5KHZ"
             // becomes "37.5".
-            var selecteditemvalue = Convert.ToDouble(defaultSelected.Trim("KHZ".ToCharArray()), System.Globalization.CultureInfo.InvariantCulture);
+            var selecteditemvalue = Convert.ToDouble(defaultSelected.Trim("KHZ".ToCharArray()), CultureInfo.InvariantCulture);
             for (var k = 0; k < chconvert.Length; k++)
             {
                 if (selecteditemvalue > 12.5)
@@ -955,7 +956,7 @@ namespace Peltetec.FTIR.FTIRPresentation
             }
             for (var i = 0; i < newlist.Count; i++)
             {
-                chconvert[i] = Convert.ToDouble(tempcollection[i], System.Globalization.CultureInfo.InvariantCulture);
+                chconvert[i] = Convert.ToDouble(tempcollection[i], CultureInfo.InvariantCulture);
             }
             return chconvert;
         }
