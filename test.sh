@@ -12,6 +12,10 @@ EXCLUDE="$EXCLUDE and test != Peltetec.FTIR.LancerSoftwareRegistration.TestSoftw
 
 rm -rf artifacts/test-assemblies artifacts/TestResult.xml
 dotnet build FTIRSuite.slnx -nologo -v q || exit 1
+# The COM runtime's stand-in (stubs/ole32): without it Mono aborts where a COM class is created.
+mkdir -p artifacts/native
+gcc -shared -fPIC -o artifacts/native/libole32.so stubs/ole32/ole32.c || exit 1
+export LD_LIBRARY_PATH="$PWD/artifacts/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner=$(ls "$packages"/nunit.consolerunner/*/tools/nunit3-console.exe | tail -1)
 mapfile -t assemblies < <(cat artifacts/test-assemblies/*.txt)
