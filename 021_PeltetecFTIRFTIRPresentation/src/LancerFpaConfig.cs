@@ -109,11 +109,11 @@ namespace Peltetec.FTIR.FTIRPresentation
         {
             // Creating the key under HKLM needs write access to the machine registry; any write
             // failure is logged and ignored.
-            using (RegistryKey regKey = Registry.LocalMachine.CreateSubKey(ResolutionsRegistryLocation() + "\\FPA Size"))
+            try
             {
-                if (regKey != null)
+                using (RegistryKey regKey = Registry.LocalMachine.CreateSubKey(ResolutionsRegistryLocation() + "\\FPA Size"))
                 {
-                    try
+                    if (regKey != null)
                     {
                         // Preset to 1 so the result reads as not completed unless the helper
                         // overwrites it.
@@ -123,11 +123,11 @@ namespace Peltetec.FTIR.FTIRPresentation
                         regKey.SetValue("SerialNumber", 0);
                         regKey.SetValue("TemperatureMilliDegK", 0);
                     }
-                    catch (Exception ex)
-                    {
-                        _logger.ErrorException(Resources.LancerFpaConfig_Err_UnableToClearFpaConfigInfo, ex);
-                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                _logger.ErrorException(Resources.LancerFpaConfig_Err_UnableToClearFpaConfigInfo, ex);
             }
         }
 

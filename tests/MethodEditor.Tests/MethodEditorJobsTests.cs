@@ -292,6 +292,46 @@ namespace MethodEditor.Tests
         [Test]
         public void ImagingModeConfiguresTheMicroscopeCapturesAndFindsTheCenterburst()
         {
+            StartImaging();
+            var microscope = DockedPage as SetupPage_MicroConfig;
+            Assert.IsNotNull(microscope, "the imaging editor opens on the microscope configuration");
+            SelectPage(MEGlobalConstants.PAGEID_ROOT);
+            StringAssert.Contains("128x128", File.ReadAllText(_summaryFile), "the FPA size GetFpaSize gave");
+
+            // The microscope cannot be created here (COM): its callers say so and carry on.
+            AnsweringPrompts(() => SelectPage(MEGlobalConstants.PAGEID_VISIBLE_IMAGE));
+            var visible = (SetupPage_VisibleImage)DockedPage;
+            Field<Button>(visible, "bnCapture").PerformClick();
+            Assert.IsNotNull(visible.CapturedImagePictureBox.Image, "captured from the camera");
+
+            AnsweringPrompts(() => Field<Button>(_form, "FindCenterburstButton").PerformClick());
+            var centerburst = Field<FindCenterburstView>(_form, "_findCenterburstView");
+            Assert.AreEqual(Peltetec.FTIR.FTIRPresentation.Properties.Resources.FindCenterburst_CenterburstFound + " ", centerburst.FindCenterburstStatusText);
+        }
+
+        [Test]
+        public void ImagingModeOpensWithoutWriteAccessToTheMachineRegistry()
+        {
+            // Under Mono a file where the FPA Size key's folder goes makes creating that key fail,
+            // as it fails for a user who may not write to HKLM.
+            var fpaKey = (IntPtr.Size == 8 ? @"Software\Wow6432Node\Elviro\Resolutions" : @"Software\Elviro\Resolutions") + @"\FPA Size";
+            Registry.LocalMachine.DeleteSubKeyTree(fpaKey, false);
+            var blocker = "/etc/mono/registry/LocalMachine/" + fpaKey.ToLowerInvariant().Replace('\\', '/');
+            Directory.CreateDirectory(Path.GetDirectoryName(blocker));
+            File.WriteAllText(blocker, "");
+            try
+            {
+                StartImaging();
+            }
+            finally
+            {
+                File.Delete(blocker);
+            }
+            Assert.IsNotNull(DockedPage as SetupPage_MicroConfig, "the imaging editor opens on the microscope configuration");
+        }
+
+        private void StartImaging()
+        {
             // GetFpaSize.exe runs from the interface folder beside the host's install folder.
             var root = Path.Combine(Path.GetTempPath(), "MethodEditorTests");
             var interfaceDir = Path.Combine(root, "Peltetec Resolutions Interface");
@@ -311,20 +351,6 @@ namespace MethodEditor.Tests
                     else key.SetValue("INSTALL DIRECTORY", installDir);
                 }
             }
-            var microscope = DockedPage as SetupPage_MicroConfig;
-            Assert.IsNotNull(microscope, "the imaging editor opens on the microscope configuration");
-            SelectPage(MEGlobalConstants.PAGEID_ROOT);
-            StringAssert.Contains("128x128", File.ReadAllText(_summaryFile), "the FPA size GetFpaSize gave");
-
-            // The microscope cannot be created here (COM): its callers say so and carry on.
-            AnsweringPrompts(() => SelectPage(MEGlobalConstants.PAGEID_VISIBLE_IMAGE));
-            var visible = (SetupPage_VisibleImage)DockedPage;
-            Field<Button>(visible, "bnCapture").PerformClick();
-            Assert.IsNotNull(visible.CapturedImagePictureBox.Image, "captured from the camera");
-
-            AnsweringPrompts(() => Field<Button>(_form, "FindCenterburstButton").PerformClick());
-            var centerburst = Field<FindCenterburstView>(_form, "_findCenterburstView");
-            Assert.AreEqual(Peltetec.FTIR.FTIRPresentation.Properties.Resources.FindCenterburst_CenterburstFound + " ", centerburst.FindCenterburstStatusText);
         }
     }
 }
