@@ -45,7 +45,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
         /// <summary>
         /// Order matters: the header, test sections and footer must all be in the buffer before
         /// TransferTestIndependentDataToReport runs, because its placeholders may appear in any of
-        /// them. The PDF is written before the HTML file.
+        /// them. The HTML file is written before the PDF, whose viewer falls back to it.
         /// </summary>
         public void BuildReport(string fileName)
         {
@@ -74,8 +74,8 @@ namespace Peltetec.FTIR.PerformanceValidationTest
             // AppendHeader. Here it only reaches the text of the test sections.
             TransferTestIndependentDataToReport(report);
 
-            WriteToPdf(report.ToString(), fileName);
             WriteToHtml(report.ToString(), fileName);
+            WriteToPdf(report.ToString(), fileName);
         }
 
         /// <summary>
@@ -254,8 +254,7 @@ namespace Peltetec.FTIR.PerformanceValidationTest
         }
 
         /// <summary>
-        /// Any exception is logged and shown instead of thrown, so the HTML file is still written
-        /// afterwards by BuildReport.
+        /// Any exception is logged and shown instead of thrown.
         /// </summary>
         private void WriteToPdf(string report, string fileName)
         {
