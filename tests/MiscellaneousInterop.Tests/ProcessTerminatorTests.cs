@@ -27,6 +27,13 @@ namespace MiscellaneousInterop.Tests
             Assert.IsTrue(process.WaitForExit(5000));
             Thread.Sleep(100);
             Assert.IsFalse(terminator.IsProcessRunning("ftirtestsleep"));
+
+            // One that takes a second to close after the request is given that second.
+            process = Process.Start(program, "-c \"trap 'sleep 1; exit 3' TERM; while :; do sleep 0.1; done\"");
+            Thread.Sleep(200);
+            terminator.ShutDownProcessWithUI(new[] { "ftirtestsleep" });
+            Assert.IsTrue(process.WaitForExit(5000));
+            Assert.AreEqual(3, process.ExitCode, "it closed itself and was not killed");
             File.Delete(program);
         }
     }
